@@ -140,7 +140,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
                 object theObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(details, "CPMSDataObject");
                 resultObject = IComponentConfigRef.GetDetails((theObject as IDataObject));
-                ComUtils.returnPureAsRequestedCOMInterface(resultObject, resriid, out ppIResult);
+                ComUtils.returnPureAsRequestedCOMInterface(resultObject, resriid, ref ppIResult);
             }
             catch (Exception exc)
             {
@@ -191,7 +191,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, out ppIDataRepositoryConnection);
+                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, ref ppIDataRepositoryConnection);
             }
             catch (Exception exc)
             {
@@ -282,7 +282,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataSourceRef or IPMSDataSourceRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, out ppIDataSourceConnection);
+                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, ref ppIDataSourceConnection);
             }
             catch (Exception exc)
             {
@@ -375,7 +375,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef" );
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(resultObject, riid, ref ppIDataDictionary);
             }
             catch (Exception exc)
             {

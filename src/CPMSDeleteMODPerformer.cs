@@ -8,7 +8,6 @@ using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
 using Zentevik.EvvaVex.Private.Base.Utilities;
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
-using Zentevik.EvvaVex.Private.Interfaces.Connectivity.Repository.Performer.DeleteMODPerformer;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;

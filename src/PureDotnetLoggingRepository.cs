@@ -2,12 +2,9 @@ using System;
 using System.Runtime.InteropServices;
 
 using Zentevik.EvvaVex.Public.Interfaces.Log;
-using Zentevik.EvvaVex.Public.Interfaces.Services.Logger;
 using Zentevik.EvvaVex.DynamicWrapper.HybridWrapper.Generic.Log;
-using Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DotNetServices.Logger;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.log;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Interface;
 using Zentevik.EvvaVex.Private.Base.Utilities.Config;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Private.Base.Utilities.Logging;

@@ -5,8 +5,6 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Logging;
 using Zentevik.EvvaVex.Public.Interfaces.Job.Performer;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Interface;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Interface.Job.Performer;
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 using Zentevik.EvvaVex.Public.Exceptions;
 

@@ -56,7 +56,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.FSCFramework.Utili
 
 				result = IDataControlRef.GetData(dataTypeInfo as IDataObject);
 
-				ComUtils.returnPureAsRequestedCOMInterface(result, resriid, out ppIResult);
+				ComUtils.returnPureAsRequestedCOMInterface(result, resriid, ref ppIResult);
 			}
 			catch (Exception e)
 			{

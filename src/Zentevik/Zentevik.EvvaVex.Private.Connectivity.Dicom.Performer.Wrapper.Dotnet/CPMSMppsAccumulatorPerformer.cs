@@ -194,7 +194,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef" );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataAttribute);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataAttribute);
 			}
 			catch ( Exception ex)
 			{
@@ -239,7 +239,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef" );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataAttributeValue);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataAttributeValue);
 			}
 			catch ( Exception ex)
 			{
@@ -284,7 +284,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef" );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataObject);
 			}
 			catch ( Exception ex)
 			{
@@ -329,7 +329,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef" );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataDictionary);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataDictionary);
 			}
 			catch ( Exception ex)
 			{
@@ -788,7 +788,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef " );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataObject);
 			}
 			catch ( Exception ex)
 			{
@@ -823,7 +823,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				{
 					throw new FailException(  pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef " );
 				}
-				ComUtils.returnPureAsRequestedCOMInterface( result, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface( result, riid, ref ppIDataObject);
 			}
 			catch ( Exception ex)
 			{

@@ -10,12 +10,9 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.DataObject;
-    using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.DataObject.IODDefinition;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.InformationModels;
-    using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.FSF;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
-    using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Miscellaneous;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Services;
     using global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Services.ComponentControl;
     using global::Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
@@ -24,7 +21,6 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
     using global::Zentevik.EvvaVex.Public.Interfaces;
     using global::Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
     using global::Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
-    using global::Zentevik.EvvaVex.Public.Interfaces.FSF;
     using global::Zentevik.EvvaVex.Public.Interfaces.Job;
     using global::Zentevik.EvvaVex.Public.Interfaces.Job.Performer;
     using global::Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
@@ -144,7 +140,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IDataAttributeFactoryRef != null) {
                     outParam = (IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, (int)dorlelioRepresentation, (int)dicomRepresentation, (string)type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttribute);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {
@@ -171,7 +167,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IDataAttributeValueFactoryRef != null) {
                     outParam = (IDataAttributeValueFactoryRef.CreateDataAttributeValue((int)dorlelioRepresentation, (uint)Tag, (string)type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttributeValue);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {
@@ -198,7 +194,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IDataObjectFactoryRef != null) {
                     outParam = (IDataObjectFactoryRef.CreateDataObject((string)type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {
@@ -225,7 +221,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IGetDataDictionaryRef != null) {
                     outParam = (IGetDataDictionaryRef.Dictionary);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataDictionary);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {
@@ -521,7 +517,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IPerformerRef != null) {
                     outParam = (IPerformerRef.OutParameters);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {
@@ -544,7 +540,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IPerformerRef != null) {
                     outParam = (IPerformerRef.InParameters);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
-                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
                 outParameter = ComUtils.ParseException(exception);
             } finally {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization.Formatters;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.NotificationAdapters;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.RemoteObjectInterfaces;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 using Zentevik.EvvaVex.Private.Base.Utilities;
@@ -256,7 +255,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataAttribute);
 
             }
             catch (Exception Exception)
@@ -321,7 +320,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataAttributeValue);
 
             }
             catch (Exception Exception)
@@ -382,7 +381,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataObject);
 
             }
             catch (Exception Exception)
@@ -440,7 +439,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataDictionary);
 
             }
             catch (Exception Exception)
@@ -1034,7 +1033,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef ");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataObject);
 
             }
             catch (Exception Exception)
@@ -1080,7 +1079,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef ");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataObject);
 
             }
             catch (Exception Exception)

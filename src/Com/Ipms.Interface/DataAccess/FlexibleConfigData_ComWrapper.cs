@@ -70,8 +70,8 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
 				object result = null; if (IDataAttributeFactoryRef != null)
 				{
 					result = IDataAttributeFactoryRef.CreateDataAttribute((UInt32)Tag, 
-						(Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DorlelioRepresentation)dorlelioRepresentation, 
-						(Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DicomRepresentation)dicomRepresentation, 
+						dorlelioRepresentation, 
+						dicomRepresentation, 
 						(System.String)type);
 				}
 				else
@@ -123,7 +123,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
 				if (bGenerateLog) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue");
 				object result = null; if (IDataAttributeValueFactoryRef != null)
 				{
-					result = IDataAttributeValueFactoryRef.CreateDataAttributeValue((Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DorlelioRepresentation)dorlelioRepresentation, 
+					result = IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, 
 						(UInt32)Tag, 
 						(System.String)type);
 				}

@@ -1045,7 +1045,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 				if(pureInnerObjectEvents != null)
 				{
 					performerNotifyAdapter = new PerformerNotifyAdapter();
-					pureInnerObjectEvents.PerformerChanged += new PerformerChangedHandler(performerNotifyAdapter.AdoptedEvent);
+					pureInnerObjectEvents.PerformerChanged += new PerformerEventHandler(performerNotifyAdapter.AdoptedEvent);
 					performerConnected = true;
 				}
 			}
@@ -1061,7 +1061,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 					IPerformerEvents pureInnerObjectEvents = pureInnerObject as IPerformerEvents;
 					if(pureInnerObjectEvents  != null)
 					{
-						pureInnerObjectEvents.PerformerChanged -= new PerformerChangedHandler(performerNotifyAdapter.AdoptedEvent);
+						pureInnerObjectEvents.PerformerChanged -= new PerformerEventHandler(performerNotifyAdapter.AdoptedEvent);
 						performerNotifyAdapter = null;
 						performerConnected = false;
 					}
@@ -1100,7 +1100,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 				if(pureInnerObjectEvents != null)
 				{
 					performerProgressNotifyAdapter = new PerformerProgressNotifyAdapter();
-					pureInnerObjectEvents.PerformerProgressChanged += new PerformerProgressChangedHandler(performerProgressNotifyAdapter.AdoptedEvent);
+					pureInnerObjectEvents.PerformerProgressChanged += new PerformerProgressEventHandler(performerProgressNotifyAdapter.AdoptedEvent);
 					progressConnected = true;
 				}
 			}
@@ -1116,7 +1116,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 					IPerformerProgressEvents pureInnerObjectEvents = pureInnerObject as IPerformerProgressEvents;
 					if(pureInnerObjectEvents  != null)
 					{
-						pureInnerObjectEvents.PerformerProgressChanged -= new PerformerProgressChangedHandler(performerProgressNotifyAdapter.AdoptedEvent);
+						pureInnerObjectEvents.PerformerProgressChanged -= new PerformerProgressEventHandler(performerProgressNotifyAdapter.AdoptedEvent);
 						performerProgressNotifyAdapter = null;
 						progressConnected = false;
 					}
@@ -1155,7 +1155,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 				if(pureInnerObjectEvents != null)
 				{
 					userProgressNotifyAdapter = new UserProgressNotifyAdapter();
-					pureInnerObjectEvents.UserProgressChanged += new UserProgressChangedHandler(userProgressNotifyAdapter.innerDelegate);
+					pureInnerObjectEvents.UserProgressChanged += new UserProgressEventHandler(userProgressNotifyAdapter.innerDelegate);
 					userProgressConnected = true;
 				}
 			}
@@ -1171,7 +1171,7 @@ ComUtils.returnPureAsRequestedCOMInterface(ret_object, riid, ref ppIDataObject);
 					IUserProgressEvents pureInnerObjectEvents = pureInnerObject as IUserProgressEvents;
 					if(pureInnerObjectEvents  != null)
 					{
-						pureInnerObjectEvents.UserProgressChanged -= new UserProgressChangedHandler(userProgressNotifyAdapter.innerDelegate);
+						pureInnerObjectEvents.UserProgressChanged -= new UserProgressEventHandler(userProgressNotifyAdapter.innerDelegate);
 						userProgressNotifyAdapter = null;
 						userProgressConnected = false;
 					}

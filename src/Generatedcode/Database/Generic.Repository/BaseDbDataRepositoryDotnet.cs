@@ -36,7 +36,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Database.Generic.Repository
         {
           throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
         }
-        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataAttribute);
+        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataAttribute);
       }
       catch (Exception e) {
         exception = ComUtils.ParseException(e);
@@ -65,7 +65,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Database.Generic.Repository
         {
           throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
         }
-        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataAttributeValue);
+        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataAttributeValue);
       }
       catch (Exception e) {
         exception = ComUtils.ParseException(e);
@@ -94,7 +94,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Database.Generic.Repository
         {
           throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
         }
-        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataObject);
+        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataObject);
       }
       catch (Exception e) {
         exception = ComUtils.ParseException(e);
@@ -123,7 +123,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Database.Generic.Repository
         {
           throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
         }
-        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataRepositoryConnection);
+        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataRepositoryConnection);
       }
       catch (Exception e) {
         exception = ComUtils.ParseException(e);
@@ -179,7 +179,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Database.Generic.Repository
         {
           throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
         }
-        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, out ppIDataDictionary);
+        ComUtils.returnPureAsRequestedCOMInterface(returnValue, riid, ref ppIDataDictionary);
       }
       catch (Exception e) {
         exception = ComUtils.ParseException(e);

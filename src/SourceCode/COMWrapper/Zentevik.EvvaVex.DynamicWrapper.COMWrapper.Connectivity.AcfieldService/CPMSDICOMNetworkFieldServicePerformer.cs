@@ -27,7 +27,6 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
 	using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.InformationModels;
 	using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job;
     using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
-	using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Miscellaneous;
 	using Zentevik.EvvaVex.Private.Base.Utilities;
 	using Zentevik.EvvaVex.Public.Exceptions;
     using Zentevik.EvvaVex.Public.Interfaces.Job;
@@ -249,7 +248,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttribute, riid, out ppIDataAttribute);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttribute, riid, ref ppIDataAttribute);
 
           }
           catch (Exception ex)
@@ -308,7 +307,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttributeValue, riid, out ppIDataAttributeValue);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttributeValue, riid, ref ppIDataAttributeValue);
 
           }
           catch (Exception ex)
@@ -367,7 +366,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, out ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)
@@ -426,7 +425,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataDictionary, riid, out ppIDataDictionary);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataDictionary, riid, ref ppIDataDictionary);
 
           }
           catch (Exception ex)
@@ -1008,7 +1007,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef "  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, out ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)
@@ -1055,7 +1054,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef "  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, out ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)

@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IDataAttributeFactory.CreateDataAttribute");
         }
-        IPMSDataAttributeFactoryRef.createDataAttribute((int)tag, dorlelioRepresentation, dicomRepresentation, objectType, ref ComUtils.IPMSDataAttributeGuid, ref tempInterface);
+        IPMSDataAttributeFactoryRef.createDataAttribute((int)tag, dorlelioRepresentation, dicomRepresentation, objectType, ref ComUtils.IPMSDataAttributeGuid, out tempInterface);
         retObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(tempInterface, "CPMSDataAttribute") as IDataAttribute;
       }
       catch (System.Exception e)
@@ -70,7 +70,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IDataAttributeValueFactory.CreateDataAttributeValue");
         }
-        IPMSDataAttributeValueFactoryRef.createDataAttributeValue(dorlelioRepresentation, (int)tag, objectType, ref ComUtils.IPMSDataAttributeValueGuid, ref tempInterface);
+        IPMSDataAttributeValueFactoryRef.createDataAttributeValue(dorlelioRepresentation, (int)tag, objectType, ref ComUtils.IPMSDataAttributeValueGuid, out tempInterface);
         retObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(tempInterface, "unknown") as IDataAttributeValue;
       }
       catch (System.Exception e)
@@ -105,7 +105,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IDataObjectFactory.CreateDataObject");
         }
-        IPMSDataObjectFactoryRef.createDataObject(type, ref ComUtils.IPMSDataObjectGuid, ref tempInterface);
+        IPMSDataObjectFactoryRef.createDataObject(type, ref ComUtils.IPMSDataObjectGuid, out tempInterface);
         retObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(tempInterface, "unknown") as IDataObject;
       }
       catch (System.Exception e)
@@ -140,7 +140,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IDataRepository.ConnectToRepository");
         }
-        IPMSDataRepositoryRef.connectToRepository(ref ComUtils.IPMSDataRepositoryConnectionGuid, ref tempInterface);
+        IPMSDataRepositoryRef.connectToRepository(ref ComUtils.IPMSDataRepositoryConnectionGuid, out tempInterface);
         retObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(tempInterface, "CPMSDataRepositoryConnection") as IDataRepositoryConnection;
       }
       catch (System.Exception e)
@@ -316,7 +316,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
           {
             ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IGetDataDictionary.Dictionary");
           }
-          IPMSGetDataDictionaryRef.getDictionary(ref ComUtils.IPMSDataDictionaryGuid, ref tempInterface);
+          IPMSGetDataDictionaryRef.getDictionary(ref ComUtils.IPMSDataDictionaryGuid, out tempInterface);
           retObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(tempInterface, "CPMSDataDictionary") as Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary;
         }
         catch (System.Exception e)

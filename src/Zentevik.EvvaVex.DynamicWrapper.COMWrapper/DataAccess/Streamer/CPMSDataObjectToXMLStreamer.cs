@@ -278,7 +278,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectOutputStreamCtlRef or IPMSDataObjectOutputStreamCtlRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(dataDictionary , riid, out ppIDataDictionary); 
+				ComUtils.returnPureAsRequestedCOMInterface(dataDictionary , riid, ref ppIDataDictionary); 
 			}
 			catch (Exception dorlelioEx)
 			{

@@ -41,7 +41,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIDataAttribute);
             }
             catch (System.Exception ex)
             {
@@ -78,7 +78,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIDataAttributeValue);
             }
             catch (System.Exception ex)
             {
@@ -115,7 +115,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIDataObject);
             }
             catch (System.Exception ex)
             {
@@ -152,7 +152,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIDataDictionary);
             }
             catch (System.Exception ex)
             {
@@ -259,7 +259,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueRef ");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid2, out ppIJob);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid2, ref ppIJob);
             }
             catch (System.Exception ex)
             {
@@ -297,7 +297,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueRef ");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid2, out ppIJob);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid2, ref ppIJob);
             }
             catch (System.Exception ex)
             {
@@ -515,7 +515,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueRef ");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIOrderedCollection);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIOrderedCollection);
             }
             catch (System.Exception ex)
             {
@@ -548,7 +548,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueRef ");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIOrderedCollection);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIOrderedCollection);
             }
             catch (System.Exception ex)
             {
@@ -807,7 +807,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueScheduleRef ");
 
-                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, out ppIJobOut);
+                ComUtils.returnPureAsRequestedCOMInterface(resultPureDotnet, riid, ref ppIJobOut);
             }
             catch (System.Exception ex)
             {

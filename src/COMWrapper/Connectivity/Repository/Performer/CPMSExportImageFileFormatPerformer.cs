@@ -219,7 +219,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataAttribute);
             }
             catch (Exception managedException)
             {
@@ -266,7 +266,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataAttributeValue);
             }
             catch (Exception managedException)
             {
@@ -313,7 +313,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataObject);
             }
             catch (Exception managedException)
             {
@@ -360,7 +360,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataDictionary);
             }
             catch (Exception managedException)
             {
@@ -845,7 +845,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 				{
 					throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataObject);
             }
             catch (Exception managedException)
             {
@@ -881,7 +881,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 				{
 					throw new FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
-                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(returnedObject, riid, ref ppIDataObject);
             }
             catch (Exception managedException)
             {

@@ -117,7 +117,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
 
 				object detailsObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(details, "CPMSDataObject");
                 ipmsResult = IComponentConfigRef.GetDetails(detailsObject as Public.Interfaces.DataAccess.DataObject.IDataObject);
-				ComUtils.returnPureAsRequestedCOMInterface(ipmsResult, resriid, out ppIResult);
+				ComUtils.returnPureAsRequestedCOMInterface(ipmsResult, resriid, ref ppIResult);
 			}
 			catch (Exception ex)
 			{
@@ -169,7 +169,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(dataRepositoryConnectionPure, riid, out ppIDataRepositoryConnection);
+				ComUtils.returnPureAsRequestedCOMInterface(dataRepositoryConnectionPure, riid, ref ppIDataRepositoryConnection);
 			}
 			catch(Exception ex)
 			{
@@ -261,7 +261,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataSourceRef or IPMSDataSourceRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(dataSourceConnectionPure, riid, out ppIDataSourceConnection);
+				ComUtils.returnPureAsRequestedCOMInterface(dataSourceConnectionPure, riid, ref ppIDataSourceConnection);
 			}
 			catch(Exception ex)
 			{
@@ -352,7 +352,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(dataDictionaryPure, riid, out ppIDataDictionary);
+				ComUtils.returnPureAsRequestedCOMInterface(dataDictionaryPure, riid, ref ppIDataDictionary);
 			}
 			catch (Exception ex)
 			{

@@ -7,7 +7,6 @@ using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Log;
 using Zentevik.EvvaVex.Public.Interfaces.Log;
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 
@@ -58,7 +57,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Utilities
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(dataObjectPure, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(dataObjectPure, riid, ref ppIDataObject);
 			}
 			catch(Exception ex)
 			{
@@ -113,7 +112,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Utilities
 				ComUtils.CheckGUIDAndThrowException(riid2, ComUtils.IPMSDataObjectGuid);
 				ComUtils.CheckGUIDAndThrowException(riid3, ComUtils.IPMSOrderedCollectionGuid);
 
-				PureDotnetWrapperFactory.GetPureDotnetWrappersFor(pDataObject, "CPMSDataObject", out dataObject, pPresentationStateToApply, "CPMSDataObject", out presentationStateToApply);
+				PureDotnetWrapperFactory.GetPureDotnetWrappersFor(pDataObject, "CPMSDataObject", ref dataObject, pPresentationStateToApply, "CPMSDataObject", ref presentationStateToApply);
                 Private.Interfaces.Dicom.PIIM2DICOMProcessingMode pIIMProcessingMode = (Private.Interfaces.Dicom.PIIM2DICOMProcessingMode)processingMode;
                 System.Collections.IList dicomObjects = null;
                 if (IPIIMToDICOMTransformRef != null)
@@ -124,7 +123,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Utilities
 				{
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPIIMToDICOMTransformRef");
 				}
-                ComUtils.returnPureAsRequestedCOMInterface(dicomObjects, riid3, out ppIOrderedCollection);
+                ComUtils.returnPureAsRequestedCOMInterface(dicomObjects, riid3, ref ppIOrderedCollection);
 			}
 			catch (Exception ex)
 			{

@@ -6,7 +6,7 @@ using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.log;
 
-namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Public.Services.ServiceToolkit.Logging
+namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ServiceToolkit.Logging
 {
 	/// <summary>
 	/// This class wraps the CPMSLoggingRepository.

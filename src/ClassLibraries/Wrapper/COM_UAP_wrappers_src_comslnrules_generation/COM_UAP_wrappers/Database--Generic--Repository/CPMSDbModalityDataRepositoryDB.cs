@@ -65,7 +65,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
 				
-                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, ref ppIDataAttribute);
 
             } catch (Exception exp) {
                 caughtException = ComUtils.ParseException(exp);
@@ -112,7 +112,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
 				
-                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, ref ppIDataAttributeValue);
 
             } catch (Exception exp) {
                 caughtException = ComUtils.ParseException(exp);
@@ -159,7 +159,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
 				
-                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, ref ppIDataObject);
 
             } catch (Exception exp) {
                 caughtException = ComUtils.ParseException(exp);
@@ -205,7 +205,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
                 }
 				
-                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, out ppIDataRepositoryConnection);
+                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, ref ppIDataRepositoryConnection);
 
             } catch (Exception exp) {
                 caughtException = ComUtils.ParseException(exp);
@@ -290,7 +290,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
 				
-                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(pureResult, riid, ref ppIDataDictionary);
 
             } catch (Exception exp) {
                 caughtException = ComUtils.ParseException(exp);

@@ -225,7 +225,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataAttribute);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataAttribute);
 
 					}
 					catch (Exception ex)
@@ -275,7 +275,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataAttributeValue);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataAttributeValue);
 
 					}
 					catch (Exception ex)
@@ -325,7 +325,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataObject);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataObject);
 
 					}
 					catch (Exception ex)
@@ -375,7 +375,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataDictionary);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataDictionary);
 
 					}
 					catch (Exception ex)
@@ -589,7 +589,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IInteractiveRef ");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid2, out ppDataObject);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid2, ref ppDataObject);
 
 					}
 					catch (Exception ex)
@@ -614,7 +614,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					Exception e = null;
 					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
-					object pureControlDataObject,pureValueDataObject;
+					object pureControlDataObject = null, pureValueDataObject = null;
 					try
 					{
 					    
@@ -625,7 +625,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 
 					    ComUtils.CheckGUIDAndThrowException(riid1, ComUtils.IPMSDataObjectGuid);
 					    ComUtils.CheckGUIDAndThrowException(riid2, ComUtils.IPMSDataObjectGuid);
-					    PureDotnetWrapperFactory.GetPureDotnetWrappersFor(controlDataObject, "CPMSDataObject", out pureControlDataObject, valueDataObject, "CPMSDataObject", out pureValueDataObject);
+					    PureDotnetWrapperFactory.GetPureDotnetWrappersFor(controlDataObject, "CPMSDataObject", ref pureControlDataObject, valueDataObject, "CPMSDataObject", ref pureValueDataObject);
 
 					    if (IInteractiveRef != null)
 					    {
@@ -1157,7 +1157,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataObject);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataObject);
 
 					}
 					catch (Exception ex)
@@ -1200,7 +1200,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					    {                   
 					        throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 					    }
-					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, out ppIDataObject);
+					    ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataObject);
 
 					}
 					catch (Exception ex)

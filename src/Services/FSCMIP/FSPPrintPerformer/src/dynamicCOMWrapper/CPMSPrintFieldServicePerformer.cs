@@ -13,7 +13,6 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.FSCMIP.FSPPrintPer
     using Zentevik.EvvaVex.Public.Interfaces.DataAccess;
     using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
     using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
-    using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Data;
     using Zentevik.EvvaVex.Public.Interfaces.Job;
     using Zentevik.EvvaVex.Public.Interfaces.Job.Performer;
     using Zentevik.EvvaVex.Public.Interfaces.Log;
@@ -203,7 +202,7 @@ void IPMSDataAttributeFactory.createDataAttribute (int Tag, int dorlelioRepresen
 				(uint)Tag, dorlelioRepresentation, dicomRepresentation, type);
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataAttribute);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataAttribute);
 	}
 	catch (Exception ex)
 	{
@@ -244,7 +243,7 @@ void IPMSDataAttributeValueFactory.createDataAttributeValue (int dorlelioReprese
 				dorlelioRepresentation, (uint)Tag, type);
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataAttributeValue);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataAttributeValue);
 	}
 	catch (Exception ex)
 	{
@@ -285,7 +284,7 @@ void IPMSDataObjectFactory.createDataObject (string type, ref Guid riid, out Int
 				type);
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataObject);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataObject);
 	}
 	catch (Exception ex)
 	{
@@ -324,7 +323,7 @@ void IPMSGetDataDictionary.getDictionary (ref Guid riid, out IntPtr ppIDataDicti
 			theResult = IGetDataDictionaryRef.Dictionary;
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataDictionary);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataDictionary);
 	}
 	catch (Exception ex)
 	{
@@ -763,7 +762,7 @@ void IPMSPerformer.getOutParameters (ref Guid riid, out IntPtr ppIDataObject)
 			theResult = IPerformerRef.OutParameters;
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataObject);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataObject);
 	}
 	catch (Exception ex)
 	{
@@ -797,7 +796,7 @@ void IPMSPerformer.getInParameters (ref Guid riid, out IntPtr ppIDataObject)
 			theResult = IPerformerRef.InParameters;
 		}else
 			throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
-		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, out ppIDataObject);
+		ComUtils.returnPureAsRequestedCOMInterface(theResult, riid, ref ppIDataObject);
 	}
 	catch (Exception ex)
 	{

@@ -238,7 +238,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
                 // narrow to the REQUESTED interface and return it in ppIDataAttribute
-                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataAttribute, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataAttribute, riid, ref ppIDataAttribute);
             }
             catch (Exception e)
             {
@@ -291,7 +291,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
                 // narrow to the REQUESTED interface and return it in ppIDataAttributeValue
-                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataAttributeValue, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataAttributeValue, riid, ref ppIDataAttributeValue);
             }
             catch (Exception e)
             {
@@ -343,7 +343,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
                 // narrow to the REQUESTED interface and return it in ppIDataObject
-                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataObject, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(innerPureIDataObject, riid, ref ppIDataObject);
             }
             catch (Exception e)
             {
@@ -395,7 +395,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
                 // narrow to the REQUESTED interface and return it in ppIDataDictionary
-                ComUtils.returnPureAsRequestedCOMInterface(innerPureDataAttributeFactory, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(innerPureDataAttributeFactory, riid, ref ppIDataDictionary);
             }
             catch (Exception e)
             {
@@ -991,7 +991,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
 				// narrow to the REQUESTED interface and return it in ppIDataObject
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotNetObject, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotNetObject, riid, ref ppIDataObject);
 			}
 			catch (Exception e)
 			{
@@ -1036,7 +1036,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
 				// narrow to the REQUESTED interface and return it in ppIDataObject
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotNetObject, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotNetObject, riid, ref ppIDataObject);
 			}
 			catch (Exception e)
 			{

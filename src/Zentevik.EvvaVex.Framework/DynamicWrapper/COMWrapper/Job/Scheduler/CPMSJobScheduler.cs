@@ -14,6 +14,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
     using Performer = Zentevik.EvvaVex.Public.Interfaces.Job.Performer;
     using Queue = Zentevik.EvvaVex.Public.Interfaces.Job.Queue;
     using Scheduler = Zentevik.EvvaVex.Public.Interfaces.Job.Scheduler;
+    using NotificationAdapters = Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.NotificationAdapters;
     using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Scheduler;
 
     [

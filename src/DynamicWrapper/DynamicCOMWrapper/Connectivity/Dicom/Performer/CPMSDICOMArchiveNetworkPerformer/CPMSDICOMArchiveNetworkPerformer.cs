@@ -9,10 +9,10 @@ using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 using Zentevik.EvvaVex.Public.Interfaces.Job;
 using Zentevik.EvvaVex.Public.Interfaces.Job.Performer;
-using DataAccess = Zentevik.EvvaVex.Public.Interfaces.DataAccess;
 
 namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performer
 {
+    using DataAccess = Zentevik.EvvaVex.Public.Interfaces.DataAccess;
     /// <summary>
     /// Class wrapping a ref-counted COM class.
     /// </summary>
@@ -165,13 +165,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object obj = null;
                 if (this.IDataAttributeFactoryRef != null)
                 {
-                    obj = this.IDataAttributeFactoryRef.CreateDataAttribute(((uint) Tag), ((Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DataAttributeDorlelioRepresentation) dorlelioRepresentation), ((Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DataAttributeDicomRepresentation) dicomRepresentation), ((string) type));
+                    obj = this.IDataAttributeFactoryRef.CreateDataAttribute(((uint) Tag), dorlelioRepresentation, dicomRepresentation, ((string) type));
                 }
                 else
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataAttributeFactoryRef" + " or " + "IPMSDataAttributeFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataAttribute);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataAttribute);
             }
             catch (System.Exception ex)
             {
@@ -206,13 +206,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object obj = null;
                 if (this.IDataAttributeValueFactoryRef != null)
                 {
-                    obj = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(((Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.DataAttributeDorlelioRepresentation) dorlelioRepresentation), ((uint) Tag), ((string) type));
+                    obj = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, ((uint) Tag), ((string) type));
                 }
                 else
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataAttributeValueFactoryRef" + " or " + "IPMSDataAttributeValueFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataAttributeValue);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataAttributeValue);
             }
             catch (System.Exception ex)
             {
@@ -253,7 +253,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IDataObjectFactoryRef" + " or " + "IPMSDataObjectFactoryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataObject);
             }
             catch (System.Exception ex)
             {
@@ -293,7 +293,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IGetDataDictionaryRef" + " or " + "IPMSGetDataDictionaryRef");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataDictionary);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataDictionary);
             }
             catch (System.Exception ex)
             {
@@ -694,7 +694,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef" + " ");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataObject);
             }
             catch (System.Exception ex)
             {
@@ -724,7 +724,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 {
                     throw new Public.Exceptions.FailException(this.pureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef" + " ");
                 }
-                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, out ppIDataObject);
+                ComUtils.returnPureAsRequestedCOMInterface(obj, riid, ref ppIDataObject);
             }
             catch (System.Exception ex)
             {

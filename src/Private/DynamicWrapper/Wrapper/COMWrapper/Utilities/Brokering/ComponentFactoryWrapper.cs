@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using Zentevik.EvvaVex.Private.Interfaces.Utilities;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Utilities;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
-using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Miscellaneous;
 
 namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Utilities.Brokering
 {	

@@ -198,8 +198,8 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 {
                     registeredPureObject = this.IDataAttributeFactoryRef.CreateDataAttribute(
                         (global::System.UInt32)Tag,
-                        (global::Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.Representation)dorlelioRepresentation,
-                        (global::Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.Representation)dicomRepresentation,
+                        dorlelioRepresentation,
+                        dicomRepresentation,
                         type
                     );
                 }
@@ -208,7 +208,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataAttribute);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataAttribute);
             }
             catch (global::System.Exception ex)
             {
@@ -249,7 +249,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (this.IDataAttributeValueFactoryRef != null)
                 {
                     registeredPureObject = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(
-                        (global::Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.Representation)dorlelioRepresentation,
+                        dorlelioRepresentation,
                         (global::System.UInt32)Tag,
                         type
                     );
@@ -259,7 +259,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataAttributeValue);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataAttributeValue);
             }
             catch (global::System.Exception ex)
             {
@@ -308,7 +308,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataObject);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataObject);
             }
             catch (global::System.Exception ex)
             {
@@ -355,7 +355,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataDictionary);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataDictionary);
             }
             catch (global::System.Exception ex)
             {
@@ -864,7 +864,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataObject);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataObject);
             }
             catch (global::System.Exception ex)
             {
@@ -902,7 +902,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     throw new global::Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
                 }
 
-                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, out ppIDataObject);
+                global::Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework.ComUtils.returnPureAsRequestedCOMInterface(registeredPureObject, riid, ref ppIDataObject);
             }
             catch (global::System.Exception ex)
             {

@@ -67,7 +67,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, out ppIDataObject); 
+				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, ref ppIDataObject); 
 				
 			}
 			catch (Exception ex)
@@ -136,7 +136,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectInputStreamRef or IPMSDataObjectInputStreamRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,out ppIPersistentDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,ref ppIPersistentDataObject);
 			}
             catch (NotImplementedException) { }
 			catch (Exception ex)
@@ -191,7 +191,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectInputStreamRef or IPMSDataObjectInputStreamRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,out ppIHierarchicalDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,ref ppIHierarchicalDataObject);
             }
             catch (NotImplementedException) { }
             catch (Exception ex)
@@ -246,7 +246,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectInputStreamRef or IPMSDataObjectInputStreamRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDataObject,riid2,ref ppIDataObject);
             }
             catch (NotImplementedException) { }
             catch (Exception ex)
@@ -310,7 +310,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectInputStreamCtlRef or IPMSDataObjectInputStreamCtlRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, out ppIDataObjectFactory); 
+				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, ref ppIDataObjectFactory); 
 				
 			}
 			catch (Exception ex)
@@ -408,7 +408,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 					throw new FailException(PureDotnetObject.GetType().FullName + @" does not support interfaces IDataObjectInputStreamCtlRef or IPMSDataObjectInputStreamCtlRef");
 				}	
 				
-				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, out ppIDataDictionary); 
+				ComUtils.returnPureAsRequestedCOMInterface(pureReturn, riid, ref ppIDataDictionary); 
 				
 			}
 			catch (Exception ex)

@@ -201,7 +201,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				Object DataAttribute = null;
 				if(this.IDataAttributeFactoryRef != null)
 				{
-					DataAttribute = this.IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, (Zentevik.EvvaVex.Public.Interfaces.Services.DICOM.DataAccess.Definitions.Representation)dorlelioRepresentation, (Zentevik.EvvaVex.Public.Interfaces.Services.DICOM.DataAccess.Definitions.Representation)dicomRepresentation, type);
+					DataAttribute = this.IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, dorlelioRepresentation, dicomRepresentation, type);
 				}
 				else
 				{
@@ -209,7 +209,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				}
 				
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataAttribute, riid, out ppIDataAttribute);
+				ComUtils.returnPureAsRequestedCOMInterface(DataAttribute, riid, ref ppIDataAttribute);
 			}
 			catch(Exception ex)
 			{
@@ -252,7 +252,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				Object DataAttributeValue = null;
 				if(this.IDataAttributeValueFactoryRef != null)
 				{
-					DataAttributeValue = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue((Zentevik.EvvaVex.Public.Interfaces.Services.DICOM.DataAccess.Definitions.Representation)dorlelioRepresentation, (uint)Tag, type);
+					DataAttributeValue = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, (uint)Tag, type);
 				}
 				else
 				{
@@ -260,7 +260,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				}
 				
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataAttributeValue, riid, out ppIDataAttributeValue);
+				ComUtils.returnPureAsRequestedCOMInterface(DataAttributeValue, riid, ref ppIDataAttributeValue);
 			}
 			catch(Exception ex)
 			{
@@ -311,7 +311,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				}
 				
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, ref ppIDataObject);
 			}
 			catch(Exception ex)
 			{
@@ -362,7 +362,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 				}
 				
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataDictionary, riid, out ppIDataDictionary);
+				ComUtils.returnPureAsRequestedCOMInterface(DataDictionary, riid, ref ppIDataDictionary);
 			}
 			catch(Exception ex)
 			{
@@ -874,7 +874,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 					throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, ref ppIDataObject);
 			}
 			catch(Exception ex)
 			{
@@ -913,7 +913,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 					throw new Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
 				}
 				
-				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(DataObject, riid, ref ppIDataObject);
 			}
 			catch(Exception ex)
 			{

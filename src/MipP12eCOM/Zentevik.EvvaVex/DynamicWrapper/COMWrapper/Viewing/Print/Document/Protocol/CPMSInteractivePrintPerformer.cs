@@ -264,7 +264,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef"); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataAttribute); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataAttribute); 
 			
 			}
 			catch(Exception ex) 
@@ -319,7 +319,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef"); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataAttributeValue); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataAttributeValue); 
 			
 			}
 			catch(Exception ex) 
@@ -374,7 +374,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef"); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataObject); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataObject); 
 			
 			}
 			catch(Exception ex) 
@@ -429,7 +429,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef"); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataDictionary); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataDictionary); 
 			
 			}
 			catch(Exception ex) 
@@ -653,7 +653,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IInteractiveRef "); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid2, out ppDataObject); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid2, ref ppDataObject); 
 			
 			}
 			catch(Exception ex) 
@@ -1245,7 +1245,7 @@ ComUtils.CheckGUIDAndThrowException(riid2, ComUtils.IPMSDataObjectGuid);
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IPerformerRef "); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataObject); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataObject); 
 			
 			}
 			catch(Exception ex) 
@@ -1292,7 +1292,7 @@ ComUtils.CheckGUIDAndThrowException(riid2, ComUtils.IPMSDataObjectGuid);
 				throw new FailException(PureDotnetObject.GetType().FullName + " does not support interfaces IPerformerRef "); 
 			}
 
-			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, out ppIDataObject); 
+			ComUtils.returnPureAsRequestedCOMInterface(createdObject, riid, ref ppIDataObject); 
 			
 			}
 			catch(Exception ex) 

@@ -10,7 +10,6 @@ using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Job.Performer;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.DataObject;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.InformationModels;
-using Zentevik.EvvaVex.Public.Interfaces.DataAccess.General;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Public.Interfaces.Job;
@@ -20,7 +19,6 @@ using Zentevik.EvvaVex.Public.Interfaces.Services.FSF;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.Services.ComponentControl;
 using Zentevik.EvvaVex.Public.Interfaces.Log;
-using Zentevik.EvvaVex.Public.Interfaces.DataAccess.BasicTypes;
 
 namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Performer
 {
@@ -336,7 +334,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataAttribute);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataAttribute);
 
 			} // try 
 			
@@ -415,7 +413,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataAttributeValue);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataAttributeValue);
 
 			} // try 
 			
@@ -494,7 +492,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataObject);
 
 			} // try 
 			
@@ -573,7 +571,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataDictionary);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataDictionary);
 
 			} // try 
 			
@@ -1432,7 +1430,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IPerformerRef ");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataObject);
 
 			} // try 
 			
@@ -1496,7 +1494,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 						" does not support interfaces IPerformerRef ");
 				}
 
-				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, out ppIDataObject);
+				ComUtils.returnPureAsRequestedCOMInterface(pureDotnetReturn, riid, ref ppIDataObject);
 
 			} // try 
 			
