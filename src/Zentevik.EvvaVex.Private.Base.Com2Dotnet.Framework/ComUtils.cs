@@ -206,7 +206,8 @@ namespace Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework
         }
 
         // The wrapper class implementing the COM interface riid whose IPMSX interfaces match most of the
-        // pure type's IX interfaces, and of those the one with the fewest interfaces.
+        // pure type's IX interfaces, and of those the one with the fewest interfaces; none where the pure
+        // type lacks the IX interface of riid.
         private static Type WrapperClassFor(Type pureType, Guid riid)
         {
             var key = Tuple.Create(pureType, riid);
@@ -215,14 +216,19 @@ namespace Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework
                 Type wrapperClass;
                 if (!wrapperClasses.TryGetValue(key, out wrapperClass))
                 {
+                    Type[] ownTypes = typeof(ComBaseWrapper).Assembly.GetTypes();
                     var pureInterfaces = new HashSet<string>(pureType.GetInterfaces().Select(i => i.Name));
-                    wrapperClass = typeof(ComBaseWrapper).Assembly.GetTypes()
-                        .Where(type => typeof(ComBaseWrapper).IsAssignableFrom(type) && !typeof(ComSingletonBaseWrapper).IsAssignableFrom(type)
-                            && type.GetInterfaces().Any(i => i.GUID == riid))
-                        .OrderByDescending(type => type.GetInterfaces().Count(i => i.Name.StartsWith("IPMS") && pureInterfaces.Contains("I" + i.Name.Substring(4))))
-                        .ThenBy(type => type.GetInterfaces().Length)
-                        .ThenBy(type => type.FullName)
-                        .FirstOrDefault();
+                    Func<Type, string> pureNameOf = comInterface => comInterface.Name.StartsWith("IPMS") ? "I" + comInterface.Name.Substring(4) : null;
+                    Type requested = ownTypes.FirstOrDefault(type => type.IsInterface && type.GUID == riid);
+                    if (requested != null && (pureInterfaces.Contains(pureNameOf(requested)) || !ownTypes.Any(type => type.IsInterface && type.Name == pureNameOf(requested))))
+                    {
+                        wrapperClass = ownTypes
+                            .Where(type => typeof(ComBaseWrapper).IsAssignableFrom(type) && !typeof(ComSingletonBaseWrapper).IsAssignableFrom(type) && requested.IsAssignableFrom(type))
+                            .OrderByDescending(type => type.GetInterfaces().Count(i => pureInterfaces.Contains(pureNameOf(i) ?? "")))
+                            .ThenBy(type => type.GetInterfaces().Length)
+                            .ThenBy(type => type.FullName)
+                            .FirstOrDefault();
+                    }
                     wrapperClasses[key] = wrapperClass;
                 }
                 return wrapperClass;
