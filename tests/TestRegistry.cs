@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 
 namespace System.Runtime.CompilerServices
 {
@@ -23,6 +24,11 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
                 Directory.Delete(folder, true);
             }
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", folder);
+            // The components that "CLB:" locators name (BootStrap reads them once).
+            using (RegistryKey components = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\DORLELIO\MIP\Components"))
+            {
+                components.SetValue("PIIMDICOMDictionary", typeof(DataDictionary).FullName);
+            }
         }
     }
 }
