@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -143,17 +144,31 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         }
 
         [Fact]
-        public void RegistrationWritesTheComponentCategoryAndUnregistrationRemovesIt()
+        public void EveryClassRegistersItsCategoryUnderItsOwnClassIdAndUnregistersIt()
         {
-            const string implemented = @"CLSID\{2433D08D-AF0A-11d3-8CCC-00C04F9DE824}\Implemented Categories\{B12EC293-B2D8-11d3-8CCD-00C04F9DE824}";
-            CPMSDeleteMODPerformer.COMRegisterFunction(typeof(CPMSDeleteMODPerformer));
-            using (RegistryKey category = Registry.ClassesRoot.OpenSubKey(@"Component Categories\{B12EC293-B2D8-11d3-8CCD-00C04F9DE824}"))
+            var comClasses = typeof(ComUtils).Assembly.GetTypes().Where(type => RegistrationFunction(type, typeof(ComRegisterFunctionAttribute)) != null).ToList();
+            Assert.Equal(63, comClasses.Count);
+            foreach (Type comClass in comClasses)
             {
-                Assert.Equal("DICOMMedia application", category.GetValue("409"));
+                string categories = @"CLSID\" + comClass.GUID.ToString("B") + @"\Implemented Categories";
+                RegistrationFunction(comClass, typeof(ComRegisterFunctionAttribute)).Invoke(null, new object[] { comClass });
+                using (RegistryKey registered = Registry.ClassesRoot.OpenSubKey(categories))
+                using (RegistryKey category = Registry.ClassesRoot.OpenSubKey(@"Component Categories\" + Assert.Single(registered.GetSubKeyNames())))
+                {
+                    Assert.NotEmpty((string)category.GetValue("409"));
+                }
+                RegistrationFunction(comClass, typeof(ComUnregisterFunctionAttribute)).Invoke(null, new object[] { comClass });
+                using (RegistryKey unregistered = Registry.ClassesRoot.OpenSubKey(categories))
+                {
+                    Assert.Empty(unregistered.GetSubKeyNames());
+                }
             }
-            Assert.NotNull(Registry.ClassesRoot.OpenSubKey(implemented));
-            CPMSDeleteMODPerformer.COMUnregisterFunction(typeof(CPMSDeleteMODPerformer));
-            Assert.Null(Registry.ClassesRoot.OpenSubKey(implemented));
+        }
+
+        // What regasm calls: the class's static method carrying the attribute.
+        private static MethodInfo RegistrationFunction(Type comClass, Type attribute)
+        {
+            return comClass.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly).SingleOrDefault(method => method.IsDefined(attribute, false));
         }
     }
 }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
-using Microsoft.Win32;
 using Xunit;
 using Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Applications.Utilities;
 using Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Audit;
@@ -459,35 +458,6 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         {
             var client = Client<IPMSComponentControl>(ComClient.Wrap<CPMSDICOMSCPService>(new DataControl()));
             Assert.Equal(unchecked((int)0x80004005), Assert.Throws<COMException>(() => client.getComponentState(out int state)).ErrorCode);
-        }
-
-        [Theory]
-        [InlineData(typeof(CPMSProcessBroker))]
-        [InlineData(typeof(CPMSHostObjectBroker))]
-        [InlineData(typeof(CPMSComponentFactory))]
-        [InlineData(typeof(CPMSFSSystemStateMachine))]
-        [InlineData(typeof(CPMSSystemStateInfoHandler))]
-        [InlineData(typeof(CPMSDataControl))]
-        [InlineData(typeof(CPMSParameterFunctionProxyFSFDotNet))]
-        [InlineData(typeof(CPMSAuditTrail))]
-        [InlineData(typeof(CPMSDICOMSCPService))]
-        [InlineData(typeof(CPMSDICOMConverter))]
-        [InlineData(typeof(CPMSDICOMTagExtractor))]
-        [InlineData(typeof(CPMSPIIMToDICOMTransform))]
-        [InlineData(typeof(CPMSPrintPreviewProcessor))]
-        public void RegistrationMarksTheCategoryUnderTheClassesOwnClassIdAndUnregistrationRemovesIt(Type comClass)
-        {
-            string categories = @"CLSID\" + comClass.GUID.ToString("B") + @"\Implemented Categories";
-            comClass.GetMethod("COMRegisterFunction").Invoke(null, new object[] { comClass });
-            using (RegistryKey registered = Registry.ClassesRoot.OpenSubKey(categories))
-            {
-                Assert.Equal(1, registered.SubKeyCount);
-            }
-            comClass.GetMethod("COMUnregisterFunction").Invoke(null, new object[] { comClass });
-            using (RegistryKey unregistered = Registry.ClassesRoot.OpenSubKey(categories))
-            {
-                Assert.Equal(0, unregistered.SubKeyCount);
-            }
         }
     }
 }
