@@ -194,16 +194,6 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         }
     }
 
-    public class ByteSink : IByteOutputStream
-    {
-        public readonly MemoryStream Bytes = new MemoryStream();
-
-        public void Write(byte[] buffer, int offset, int count)
-        {
-            Bytes.Write(buffer, offset, count);
-        }
-    }
-
     public class DICOMTagExtractor : IDICOMTagExtractor
     {
         // The "tags" are the positions of the bytes to pick from the stream.
@@ -415,9 +405,9 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         public void TheActivatedDICOMConverterWritesTheDataObjectIntoTheClientsStream()
         {
             var converter = Assert.IsType<CPMSDICOMConverter>(Factory.CreateInstance("CPMSDICOMConverter.EVM"));
-            var sink = new ByteSink();
+            var sink = new DataAccessComponents.ByteStream("");
             Client<IPMSDICOMConverter>(converter).convert(ref dataObjectIid, ComClient.PointerTo<IPMSDataObject>(new DataObject("CT image")), ref streamIid, ComClient.PointerTo<IPMSSequentialStream>(sink));
-            Assert.Equal("CT image", Encoding.UTF8.GetString(sink.Bytes.ToArray()));
+            Assert.Equal("CT image", sink.Text);
             Assert.IsType<DataDictionary>(((Private.Connectivity.Utilities.DICOMConverter)converter.PureDotnetObject).Dictionary);
         }
 
