@@ -291,16 +291,16 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
             [typeof(IPMSDataAttributeFactory)] = (wrapper, component) =>
             {
                 Guid attribute = ComClient.Iid<IPMSDataAttribute>();
-                Client<IPMSDataAttributeFactory>(wrapper).createDataAttribute(0x00100010, 3, 4, "PN", ref attribute, out IntPtr created);
+                Client<IPMSDataAttributeFactory>(wrapper).createDataAttribute(unchecked((int)0xFFFEE000), 3, 4, "PN", ref attribute, out IntPtr created);
                 var pure = (DataAttribute)ComClient.PureBehind(created);
-                Assert.Equal((0x00100010u, 3, 4, "PN"), (pure.Tag, pure.DorlelioRepresentation, pure.DicomRepresentation, pure.Type));
+                Assert.Equal((0xFFFEE000u, 3, 4, "PN"), (pure.Tag, pure.DorlelioRepresentation, pure.DicomRepresentation, pure.Type));
             },
             [typeof(IPMSDataAttributeValueFactory)] = (wrapper, component) =>
             {
                 Guid value = ComClient.Iid<IPMSDataAttributeValue>();
-                Client<IPMSDataAttributeValueFactory>(wrapper).createDataAttributeValue(5, 0x00100020, "LO", ref value, out IntPtr created);
+                Client<IPMSDataAttributeValueFactory>(wrapper).createDataAttributeValue(5, unchecked((int)0xFFFEE00D), "LO", ref value, out IntPtr created);
                 var pure = (DataAttribute)ComClient.PureBehind(created);
-                Assert.Equal((0x00100020u, 5, "LO"), (pure.Tag, pure.DorlelioRepresentation, pure.Type));
+                Assert.Equal((0xFFFEE00Du, 5, "LO"), (pure.Tag, pure.DorlelioRepresentation, pure.Type));
             },
         };
 

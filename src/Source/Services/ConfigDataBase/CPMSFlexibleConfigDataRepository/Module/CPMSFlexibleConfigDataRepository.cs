@@ -36,7 +36,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
                 object result = null;
                 if (IDataAttributeFactoryRef != null)
                 {
-                    result = IDataAttributeFactoryRef.CreateDataAttribute(Convert.ToUInt32(Tag), dorlelioRepresentation, dicomRepresentation, type);
+                    result = IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, dorlelioRepresentation, dicomRepresentation, type);
                 }
                 else
                 {
@@ -71,7 +71,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
                 if (IDataAttributeValueFactoryRef != null)
                 {
 
-                    result = IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, Convert.ToUInt32(Tag), type);
+                    result = IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, (uint)Tag, type);
                 }
                 else
                 {

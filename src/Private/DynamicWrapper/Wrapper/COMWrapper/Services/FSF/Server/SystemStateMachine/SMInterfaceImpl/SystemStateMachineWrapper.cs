@@ -54,7 +54,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.FSF.Server.SystemS
 		void Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.Services.FSF.IPMSFSSystemStateMachine.ManageFieldServiceCommand(ref Guid riid, IntPtr pIFSCommand)
 		{
 			Exception exc = null;
-			bool isLoggingActive = ComUtils.EntryExitLogging("IFSSystemStateMachine");		
+			bool isLoggingActive = ComUtils.EntryExitLogging("IPMSFSSystemStateMachine");		
 			try
 			{
 				if (isLoggingActive) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSFSSystemStateMachine.ManageFieldServiceCommand");
