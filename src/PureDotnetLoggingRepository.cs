@@ -204,7 +204,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "ILogging.LogWarning");
                 }
-                IPMSLoggingRef.logCompleted(originator, eventId, threadName, description, (int)LogStatus.Warning);
+                IPMSLoggingRef.logError((int)LogErrorLevel.Warning, originator, eventId, threadName, description);
             }
             catch (Exception exception)
             {

@@ -557,7 +557,7 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         [InlineData("LogSuccess", "LogSuccess")]
         [InlineData("LogCancelled", "LogCancelled")]
         [InlineData("LogFailed", "LogFailed")]
-        [InlineData("LogWarning", "LogFailed")]
+        [InlineData("LogWarning", "LogWarning")]
         [InlineData("LogUserRecoverableError", "LogFailed")]
         [InlineData("LogNonRecoverableError", "LogCancelled")]
         [InlineData("LogFatalError", "LogFatalError")]

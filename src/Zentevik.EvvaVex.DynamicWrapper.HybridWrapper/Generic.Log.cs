@@ -9,8 +9,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.HybridWrapper.Generic.Log
     {
         Success = logAsyncResultType.SUCCESS,
         Cancelled = logAsyncResultType.CANCELLED,
-        Failed = logAsyncResultType.FAILED,
-        Warning = logErrorType.WARNING
+        Failed = logAsyncResultType.FAILED
     }
 
     /// <summary>
@@ -18,7 +17,8 @@ namespace Zentevik.EvvaVex.DynamicWrapper.HybridWrapper.Generic.Log
     /// </summary>
     public enum LogErrorLevel
     {
-        Fatal = logErrorType.FATAL_ERROR
+        Fatal = logErrorType.FATAL_ERROR,
+        Warning = logErrorType.WARNING
     }
 
     /// <summary>
