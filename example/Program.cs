@@ -20,7 +20,7 @@ namespace Example
         public static void Main()
         {
             Type comClass = typeof(CPMSDeleteMODPerformer);
-            RegisterAsRegasmDoes(comClass, typeof(ComRegisterFunctionAttribute));
+            CallAsRegasmDoes(comClass, typeof(ComRegisterFunctionAttribute));
             string clsid = comClass.GUID.ToString("B").ToUpperInvariant();
             using (RegistryKey categories = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid + @"\Implemented Categories"))
             {
@@ -62,7 +62,7 @@ namespace Example
             cancel.getCancelFlag(out cancelFlag);
             Console.WriteLine("cancel flag after cancelRequest: " + cancelFlag);
 
-            RegisterAsRegasmDoes(comClass, typeof(ComUnregisterFunctionAttribute));
+            CallAsRegasmDoes(comClass, typeof(ComUnregisterFunctionAttribute));
             using (RegistryKey categories = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid + @"\Implemented Categories"))
             {
                 Console.WriteLine("unregistered: " + categories.SubKeyCount + " implemented categories left");
@@ -70,7 +70,7 @@ namespace Example
         }
 
         // regasm calls the static methods of the class that carry [ComRegisterFunction] or [ComUnregisterFunction].
-        private static void RegisterAsRegasmDoes(Type comClass, Type functionAttribute)
+        private static void CallAsRegasmDoes(Type comClass, Type functionAttribute)
         {
             foreach (MethodInfo function in comClass.GetMethods(BindingFlags.Public | BindingFlags.Static).Where(m => m.IsDefined(functionAttribute, false)))
             {

@@ -32,8 +32,8 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
                 throw new ArgumentException("The type " + typeName + " of component " + name + " is not found");
             }
             // A singleton component hands out its one instance.
-            PropertyInfo instance = type.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public);
-            return instance != null ? instance.GetValue(null, null) : Activator.CreateInstance(type);
+            PropertyInfo instanceProperty = type.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public);
+            return instanceProperty != null ? instanceProperty.GetValue(null, null) : Activator.CreateInstance(type);
         }
 
         object IFactory.CreateInstance(string ucl)

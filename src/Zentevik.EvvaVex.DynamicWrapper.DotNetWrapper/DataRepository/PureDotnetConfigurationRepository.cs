@@ -198,9 +198,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
     {
       get
       {
-        string p1 = "";
-        string p2 = "";
-        string p3 = "";
+        string version = "";
         Exception toBeRethrown = null;//needed for logging
         
         bool performEntryExitLogging = ComUtils.EntryExitLogging("IGetDataDictionary");
@@ -210,7 +208,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
           {
             ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IGetDataDictionary.DataDictionaryIdVersion");
           }
-          IPMSGetDataDictionaryRef.getDataDictionaryId(out p1, out p2, out p3);
+          IPMSGetDataDictionaryRef.getDataDictionaryId(out version, out _, out _);
         }
         catch (System.Exception e)
         {
@@ -227,7 +225,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           throw toBeRethrown;
         }
-        return p1;
+        return version;
       }
     }
     string IGetDataDictionary.DataDictionaryIdIssuer
@@ -235,7 +233,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
       get
       {
         Exception toBeRethrown = null; //needed for logging
-        string p2 = "";
+        string issuer = "";
 
         bool performEntryExitLogging = ComUtils.EntryExitLogging("IGetDataDictionary");
         try
@@ -244,7 +242,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
           {
             ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IGetDataDictionary.DataDictionaryIdIssuer");
           }
-          IPMSGetDataDictionaryRef.getDataDictionaryId(out _, out p2, out _);
+          IPMSGetDataDictionaryRef.getDataDictionaryId(out _, out issuer, out _);
         }
         catch (System.Exception e)
         {
@@ -261,7 +259,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
         {
           throw toBeRethrown;
         }
-        return p2;
+        return issuer;
       }
     }
     string IGetDataDictionary.DataDictionaryIdModality
@@ -269,7 +267,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
       get
       {
         Exception toBeRethrown = null; //needed for logging
-        string p3 = "";
+        string modality = "";
         
         bool performEntryExitLogging = ComUtils.EntryExitLogging("IGetDataDictionary");
         try
@@ -278,7 +276,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
           {
             ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IGetDataDictionary.DataDictionaryIdModality");
           }
-          IPMSGetDataDictionaryRef.getDataDictionaryId(out _, out _, out p3);
+          IPMSGetDataDictionaryRef.getDataDictionaryId(out _, out _, out modality);
 
         }
         catch (System.Exception e)
@@ -297,7 +295,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
           throw toBeRethrown;
         }
 
-        return p3;
+        return modality;
       }
     }
     Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary IGetDataDictionary.Dictionary
@@ -346,21 +344,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository
       try
       {
         // open main registry
-        Microsoft.Win32.RegistryKey RK = Microsoft.Win32.Registry.LocalMachine;
+        Microsoft.Win32.RegistryKey localMachine = Microsoft.Win32.Registry.LocalMachine;
         // open "SOFTWARE" subtree
-        Microsoft.Win32.RegistryKey software = RK.OpenSubKey("SOFTWARE", false);
+        Microsoft.Win32.RegistryKey software = localMachine.OpenSubKey("SOFTWARE", false);
         // open "DORLELIO" subtree
         Microsoft.Win32.RegistryKey dorlelio = software.OpenSubKey("DORLELIO", false);
         // open "MIP" subtree
         Microsoft.Win32.RegistryKey mip = dorlelio.OpenSubKey("MIP", false);
         // open "ConfigRepository" subtree
-        Microsoft.Win32.RegistryKey rk = mip.OpenSubKey("ConfigRepository", false);
+        Microsoft.Win32.RegistryKey configRepository = mip.OpenSubKey("ConfigRepository", false);
         // get CLSID value
-        string clsid = (string)rk.GetValue("CLSID");
+        string clsid = (string)configRepository.GetValue("CLSID");
         // use CLSID for the decorated COM class
         SetDecoratedClassIdentifier(clsid);
         // close
-        rk.Close();
+        configRepository.Close();
         mip.Close();
         dorlelio.Close();
         software.Close();

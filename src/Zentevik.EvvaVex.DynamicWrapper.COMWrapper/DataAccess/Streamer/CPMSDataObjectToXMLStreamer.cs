@@ -299,11 +299,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 			{
 				if (entryExitLogging == true) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectOutputStreamCtl.writeDICOMRepresentation");
             
-				bool myBool = ((useDICOMRepresentation == 0) ? false : true);
+				bool isWritingDICOMRepresentation = ((useDICOMRepresentation == 0) ? false : true);
 
 				if (null != IDataObjectOutputStreamCtlRef)
 				{
-					IDataObjectOutputStreamCtlRef.IsWritingDICOMRepresentation = myBool;
+					IDataObjectOutputStreamCtlRef.IsWritingDICOMRepresentation = isWritingDICOMRepresentation;
 				}
 				else
 				{
@@ -329,11 +329,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 			{
 				if (entryExitLogging == true) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectOutputStreamCtl.writeAttributeNames");
             
-				bool myBool = ((useAttributeNames == 0) ? false : true);
+				bool isWritingAttributeNames = ((useAttributeNames == 0) ? false : true);
 
 				if (null != IDataObjectOutputStreamCtlRef)
 				{
-					IDataObjectOutputStreamCtlRef.IsWritingAttributeNames = myBool;
+					IDataObjectOutputStreamCtlRef.IsWritingAttributeNames = isWritingAttributeNames;
 				}
 				else
 				{
@@ -359,11 +359,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 			{
 				if (entryExitLogging == true) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectOutputStreamCtl.useHexForBulk");
             
-				bool myBool = ( (useHex == 0) ? false : true);
+				bool isUsingHexForBulk = ( (useHex == 0) ? false : true);
 
 				if (null != IDataObjectOutputStreamCtlRef)
 				{
-					IDataObjectOutputStreamCtlRef.IsUsingHexForBulk = myBool;
+					IDataObjectOutputStreamCtlRef.IsUsingHexForBulk = isUsingHexForBulk;
 				}
 				else
 				{
@@ -458,11 +458,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 			{
 				if (entryExitLogging == true) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectOutputStreamSettings.setWriteDORLELIORepresentation");
             
-				bool myBool = ( (writePMSrepresentation == 0) ? false : true); 
+				bool isWritingRepresentation = ( (writePMSrepresentation == 0) ? false : true); 
 			
 				if (null != IDataObjectOutputStreamSettingsRef)
 				{
-					IDataObjectOutputStreamSettingsRef.IsWritingRepresentation = myBool;
+					IDataObjectOutputStreamSettingsRef.IsWritingRepresentation = isWritingRepresentation;
 				}
 				else
 				{
@@ -518,11 +518,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 			{
 				if (entryExitLogging == true) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectOutputStreamSettings.setWriteTagNumber");
             
-				bool myBool = ((writeTagNumber == 0) ? false : true);
+				bool isWritingTagNumber = ((writeTagNumber == 0) ? false : true);
 
 				if (null != IDataObjectOutputStreamSettingsRef)
 				{
-					IDataObjectOutputStreamSettingsRef.IsWritingTagNumber = myBool;
+					IDataObjectOutputStreamSettingsRef.IsWritingTagNumber = isWritingTagNumber;
 				}
 				else
 				{
@@ -666,9 +666,9 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
         {
 			try
 			{
-				Type realtypecompat = null;
-				realtypecompat = Zentevik.EvvaVex.Private.Base.Utilities.Brokering.AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Base.DataAccess.Streamer.DataObjectToXMLStreamer"); 				
-				if (ComUtils.callContextIsExternalCOMActivation()) PureDotnetObject = System.Activator.CreateInstance(realtypecompat);
+				Type type = null;
+				type = Zentevik.EvvaVex.Private.Base.Utilities.Brokering.AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Base.DataAccess.Streamer.DataObjectToXMLStreamer"); 				
+				if (ComUtils.callContextIsExternalCOMActivation()) PureDotnetObject = System.Activator.CreateInstance(type);
 			}
 			catch (Exception ex)
 			{

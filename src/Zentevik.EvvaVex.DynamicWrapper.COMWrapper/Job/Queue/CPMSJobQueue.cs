@@ -757,13 +757,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
                 if (logging)
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobQueueAutoDisable.setAutoDisabled");
 
-                bool bBool = false;
+                bool autoDisabled = false;
                 if (b != 0)
-                    bBool = true;
+                    autoDisabled = true;
 
                 if (IJobQueueAutoDisableRef != null)
                 {
-                    IJobQueueAutoDisableRef.AutoDisabled = bBool;
+                    IJobQueueAutoDisableRef.AutoDisabled = autoDisabled;
                 }
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IJobQueueAutoDisableRef ");

@@ -31,11 +31,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       void IPMSJobScheduler.enabledMode()
       {
          System.Exception exception = null;
-         bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+         bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
          try
          {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.enabledMode");
             }
@@ -54,7 +54,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
          }
          finally
          {
-             if (logExit == true)
+             if (logging == true)
              {
                  ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.enabledMode", exception);
              }
@@ -69,11 +69,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       void IPMSJobScheduler.disabledMode()
       {
          System.Exception exception = null;
-         bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+         bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
          try
          {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.disabledMode");
             }
@@ -92,7 +92,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
          }
          finally
          {
-             if (logExit == true)
+             if (logging == true)
              {
                  ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.disabledMode", exception);
              }
@@ -107,11 +107,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       void IPMSJobScheduler.setDisablingMode(int mode)
       {
          System.Exception exception = null;
-         bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+         bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
          try
          {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.setDisablingMode");
             }
@@ -130,7 +130,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
          }
          finally
          {
-             if (logExit == true)
+             if (logging == true)
              {
                  ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.setDisablingMode", exception);
              }
@@ -146,11 +146,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           pNrJobs = 0;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getNrJobs");
             }
@@ -169,7 +169,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-              if (logExit == true)
+              if (logging == true)
               {
                   ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getNrJobs", exception);
               }
@@ -185,11 +185,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           pMaxConcur = 0;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getMaxConcurrency");
             }
@@ -208,7 +208,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-              if (logExit == true)
+              if (logging == true)
               {
                   ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getMaxConcurrency", exception);
               }
@@ -224,11 +224,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           pMode = 0;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getDisablingMode");
             }
@@ -247,7 +247,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-              if (logExit == true)
+              if (logging == true)
               {
                   ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getDisablingMode", exception);
               }
@@ -263,11 +263,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           pFlag = 0;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.isDisabled");
             }
@@ -286,7 +286,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-              if (logExit == true)
+              if (logging == true)
               {
                   ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.isDisabled", exception);
               }
@@ -302,11 +302,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           ppIJob = IntPtr.Zero;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogEntry (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getJob");
              }
@@ -330,7 +330,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogExit (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getJob", exception);
              }
@@ -346,11 +346,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           ppIPerformer = IntPtr.Zero;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogEntry (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getPerformer");
              }
@@ -374,7 +374,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogExit (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getPerformer", exception);
              }
@@ -390,11 +390,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           ppIOrderedCollection = IntPtr.Zero;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogEntry (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getPerformers");
              }
@@ -416,7 +416,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogExit (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getPerformers", exception);
              }
@@ -432,11 +432,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       {
           ppIOrderedCollection = IntPtr.Zero;
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogEntry (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getQueues");
              }
@@ -458,7 +458,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogExit (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.getQueues", exception);
              }
@@ -473,11 +473,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       void IPMSJobScheduler.addQueue(ref Guid riid, IntPtr pIJobQueue) 
       {
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogEntry (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.addQueue");
              }
@@ -499,7 +499,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-             if (logExit == true)
+             if (logging == true)
              {
                 ComUtils.LogExit (this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.addQueue", exception);
              }
@@ -514,11 +514,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
       void IPMSJobScheduler.init(int maxConcurrency, int maxRetryCount) 
       {
           System.Exception exception = null;
-          bool logExit = ComUtils.EntryExitLogging("IPMSJobScheduler");
+          bool logging = ComUtils.EntryExitLogging("IPMSJobScheduler");
 
           try
           {
-            if (logExit == true)
+            if (logging == true)
             {
                ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.init");
             }
@@ -537,7 +537,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Scheduler
           }
           finally
           {
-              if (logExit == true)
+              if (logging == true)
               {
                   ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSJobScheduler.init", exception);
               }

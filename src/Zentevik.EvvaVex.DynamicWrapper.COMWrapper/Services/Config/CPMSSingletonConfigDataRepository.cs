@@ -27,7 +27,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
         void Ipms.DataAccess.DataObject.IPMSDataAttributeFactory.createDataAttribute(int Tag, int dorlelioRepresentation, int dicomRepresentation, string type, ref Guid riid, out IntPtr ppIDataAttribute)
         {
             ppIDataAttribute = IntPtr.Zero;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
             try
             {
@@ -45,26 +45,26 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataAttribute);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
         private IDataAttributeValueFactory IDataAttributeValueFactoryRef => pureInnerObject as IDataAttributeValueFactory;
 
         void Ipms.DataAccess.DataObject.IPMSDataAttributeValueFactory.createDataAttributeValue(int dorlelioRepresentation, int Tag, string type, ref Guid riid, out IntPtr ppIDataAttributeValue)
         {
             ppIDataAttributeValue = IntPtr.Zero;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
             try
             {
@@ -82,26 +82,26 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataAttributeValue);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
         private IDataObjectFactory IDataObjectFactoryRef => pureInnerObject as IDataObjectFactory;
 
         void Ipms.DataAccess.DataObject.IPMSDataObjectFactory.createDataObject(string type, ref Guid riid, out IntPtr ppIDataObject)
         {
             ppIDataObject = IntPtr.Zero;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
             try
             {
@@ -119,26 +119,26 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataObject);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
         private IDataRepository IDataRepositoryRef => pureInnerObject as IDataRepository;
 
         void Ipms.DataAccess.Repository.IPMSDataRepository.connectToRepository(ref Guid riid, out IntPtr ppIDataRepositoryConnection)
         {
             ppIDataRepositoryConnection = IntPtr.Zero;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSDataRepository");
             try
             {
@@ -156,24 +156,24 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataRepositoryConnection);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataRepository.connectToRepository", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataRepository.connectToRepository", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
 
         void Ipms.DataAccess.Repository.IPMSDataRepository.init(ref Guid riid, IntPtr pIDataObject)
         {
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSDataRepository");
             try
             {
@@ -190,26 +190,26 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataRepository.init", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataRepository.init", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
         private IGetDataDictionary IGetDataDictionaryRef => pureInnerObject as IGetDataDictionary;
 
         void Ipms.DataAccess.InformationModels.IPMSGetDataDictionary.getDictionary(ref Guid riid, out IntPtr ppIDataDictionary)
         {
             ppIDataDictionary = IntPtr.Zero;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
@@ -227,25 +227,25 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataDictionary);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
 
         void Ipms.DataAccess.InformationModels.IPMSGetDataDictionary.getDataDictionaryId(out string pbstrVersion, out string pbstrIssuer, out string pbstrModality)
         {
             pbstrVersion = pbstrIssuer = pbstrModality = null;
-            Exception effe = null;
+            Exception exception = null;
             bool logIt = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
@@ -263,19 +263,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                 else
                     throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                effe = ComUtils.ParseException(effmpt);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
                 if (logIt)
                 {
-                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", effe);
+                    ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", exception);
                 }
             }
-            if (effe != null)
-                throw effe;
+            if (exception != null)
+                throw exception;
         }
 
         public CPMSSingletonConfigDataRepository()
@@ -290,9 +290,9 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.Config
                 if (ComUtils.callContextIsExternalCOMActivation())
                     this.PureDotnetObject = Activator.CreateInstance(type);
             }
-            catch (Exception effmpt)
+            catch (Exception e)
             {
-                throw ComUtils.LogUnexpectedError(effmpt, true);
+                throw ComUtils.LogUnexpectedError(e, true);
             }
         }
 

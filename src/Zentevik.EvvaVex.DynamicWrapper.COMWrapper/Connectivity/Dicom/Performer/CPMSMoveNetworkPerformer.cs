@@ -41,7 +41,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 
         void IPMSCancel.abortRequest()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
@@ -51,21 +51,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSCancel.getAbortFlag(out int pAbortFlag)
         {
             pAbortFlag = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
@@ -75,19 +75,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSCancel.cancelRequest()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
@@ -97,21 +97,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSCancel.getCancelFlag(out int pCancelFlag)
         {
             pCancelFlag = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
@@ -121,14 +121,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         #endregion
@@ -144,7 +144,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
         {
             ppIDataAttribute = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
             try
             {
@@ -163,14 +163,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         #endregion
@@ -185,7 +185,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
         {
             ppIDataAttributeValue = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
             try
             {
@@ -204,14 +204,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         #endregion
@@ -226,7 +226,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
         {
             ppIDataObject = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
             try
             {
@@ -245,14 +245,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         #endregion
@@ -268,7 +268,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
         {
             ppIDataDictionary = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
@@ -287,21 +287,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSGetDataDictionary.getDataDictionaryId(out string pbstrVersion, out string pbstrIssuer, out string pbstrModality)
         {
             pbstrModality = pbstrIssuer = pbstrVersion = null;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
@@ -316,14 +316,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         #endregion
@@ -336,7 +336,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
 
         void IPMSPerformer.destroy()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -346,19 +346,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.enabledMode()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -368,19 +368,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.disabledMode()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -390,19 +390,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.resume()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -412,19 +412,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.start()
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -434,19 +434,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.setRunMode(int mode)
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -456,21 +456,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getRunMode(out int pMode)
         {
             pMode = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -480,21 +480,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getCompletion(out int pCompletion)
         {
             pCompletion = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -504,21 +504,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getProgress(out int pProgress)
         {
             pProgress = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -528,21 +528,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.isHanging(out int pFlag)
         {
             pFlag = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -552,21 +552,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.isDisabled(out int pFlag)
         {
             pFlag = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -576,21 +576,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getStatus(out int pStatus)
         {
             pStatus = 0;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -600,21 +600,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getOutParameters(ref System.Guid riid, out System.IntPtr ppIDataObject)
         {
             ppIDataObject = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -633,21 +633,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.getInParameters(ref System.Guid riid, out System.IntPtr ppIDataObject)
         {
             ppIDataObject = System.IntPtr.Zero;
 
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -666,19 +666,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.setStartValues(ref System.Guid riid, System.IntPtr pIDataObject, int progress, int mode)
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -698,19 +698,19 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         void IPMSPerformer.init(ref System.Guid riid, System.IntPtr pIDataObject)
         {
-            System.Exception hResult = null;
+            System.Exception exception = null;
             bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try
             {
@@ -730,14 +730,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
             }
             catch (System.Exception e)
             {
-                hResult = ComUtils.ParseException(e);
+                exception = ComUtils.ParseException(e);
             }
             finally
             {
-                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", hResult); }
+                if (logging) { ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", exception); }
             }
 
-            if (hResult != null) { throw hResult; }
+            if (exception != null) { throw exception; }
         }
 
         private PerformerNotifyAdapter performerNotifyAdapter;

@@ -111,8 +111,8 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Piim
                 if (logging)
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSComponentConfig.getDetails");
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                object ip = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(details, "CPMSDataObject");
-                result = IComponentConfigRef.GetDetails(ip as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
+                object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(details, "CPMSDataObject");
+                result = IComponentConfigRef.GetDetails(dataObject as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
                 ComUtils.returnPureAsRequestedCOMInterface(result, resriid, ref ppIResult);
             }
             catch (System.Exception x)
@@ -189,11 +189,11 @@ ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataRepositoryCo
                 if (logging)
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataRepository.init");
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                object ip = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "unknown");
+                object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "unknown");
 
                 if (IDataRepositoryRef != null)
                 {
-                    IDataRepositoryRef.Init(ip as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
+                    IDataRepositoryRef.Init(dataObject as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
                 }
                 else
                 {
@@ -274,11 +274,11 @@ ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataSinkConnecti
                 if (logging)
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataSink.init");
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                object ip = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
+                object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
 
                 if (IDataSinkRef != null)
                 {
-                    IDataSinkRef.Init(ip as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
+                    IDataSinkRef.Init(dataObject as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
                 }
                 else
                 {
@@ -359,11 +359,11 @@ ComUtils.returnPureAsRequestedCOMInterface(result, riid, ref ppIDataSourceConnec
                 if (logging)
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataSource.init");
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                object ip = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
+                object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
 
                 if (IDataSourceRef != null)
                 {
-                    IDataSourceRef.Init(ip as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
+                    IDataSourceRef.Init(dataObject as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject);
                 }
                 else
                 {

@@ -43,85 +43,85 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             get { return pureInnerObject as Public.Interfaces.Job.ICancel; }
         }
         void IPMSCancel.abortRequest() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSCancel");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest");
                 }
                 if (ICancelRef != null) {
                     ICancelRef.AbortRequest();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces ICancelRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSCancel.getAbortFlag(out int pAbortFlag) {
             pAbortFlag = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSCancel");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag");
                 }
                 if (ICancelRef != null) {
                     pAbortFlag = ICancelRef.AbortFlag ? 1 : 0;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces ICancelRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSCancel.cancelRequest() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSCancel");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest");
                 }
                 if (ICancelRef != null) {
                     ICancelRef.CancelRequest();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces ICancelRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSCancel.getCancelFlag(out int pCancelFlag) {
             pCancelFlag = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSCancel");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag");
                 }
                 if (ICancelRef != null) {
                     pCancelFlag = ICancelRef.CancelFlag ? 1 : 0;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces ICancelRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         private IDataAttributeFactory IDataAttributeFactoryRef {
@@ -130,10 +130,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         
         void IPMSDataAttributeFactory.createDataAttribute(int Tag, int dorlelioRepresentation, int dicomRepresentation, string type, ref Guid riid, out IntPtr ppIDataAttribute) {
             ppIDataAttribute = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute");
                 }
                 object outParam = null;
@@ -142,13 +142,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttribute);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         private IDataAttributeValueFactory IDataAttributeValueFactoryRef {
@@ -157,10 +157,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         
         void IPMSDataAttributeValueFactory.createDataAttributeValue(int dorlelioRepresentation, int Tag, string type, ref Guid riid, out IntPtr ppIDataAttributeValue) {
             ppIDataAttributeValue = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue");
                 }
                 object outParam = null;
@@ -169,13 +169,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttributeValue);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         private IDataObjectFactory IDataObjectFactoryRef {
@@ -184,10 +184,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         
         void IPMSDataObjectFactory.createDataObject(string type, ref Guid riid, out IntPtr ppIDataObject) {
             ppIDataObject = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject");
                 }
                 object outParam = null;
@@ -196,13 +196,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         private IGetDataDictionary IGetDataDictionaryRef {
@@ -211,10 +211,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         
         void IPMSGetDataDictionary.getDictionary(ref Guid riid, out IntPtr ppIDataDictionary) {
             ppIDataDictionary = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary");
                 }
                 object outParam = null;
@@ -223,21 +223,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataDictionary);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSGetDataDictionary.getDataDictionaryId(out string pbstrVersion, out string pbstrIssuer, out string pbstrModality) {
             pbstrVersion = pbstrIssuer = pbstrModality = null;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId");
                 }
                 if (IGetDataDictionaryRef != null) {
@@ -246,13 +246,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     pbstrModality = IGetDataDictionaryRef.DataDictionaryIdModality;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         private Public.Interfaces.Job.Performer.IPerformer IPerformerRef {
@@ -260,257 +260,257 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         }
         
         void IPMSPerformer.destroy() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.Destroy();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.enabledMode() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.EnabledMode();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.disabledMode() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.DisabledMode();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.resume() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.Resume();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.start() {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.Start();
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.setRunMode(int mode) {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode");
                 }
                 if (IPerformerRef != null) {
                     IPerformerRef.RunMode = ((PerformerRunMode)mode);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getRunMode(out int pMode) {
             pMode = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode");
                 }
                 if (IPerformerRef != null) {
                     pMode = (int)IPerformerRef.RunMode;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getCompletion(out int pCompletion) {
             pCompletion = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion");
                 }
                 if (IPerformerRef != null) {
                     pCompletion = IPerformerRef.Completion;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getProgress(out int pProgress) {
             pProgress = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress");
                 }
                 if (IPerformerRef != null) {
                     pProgress = IPerformerRef.Progress;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.isHanging(out int pFlag) {
             pFlag = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging");
                 }
                 if (IPerformerRef != null) {
                     pFlag = IPerformerRef.IsHanging ? 1 : 0;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.isDisabled(out int pFlag) {
             pFlag = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled");
                 }
                 if (IPerformerRef != null) {
                     pFlag = IPerformerRef.IsDisabled ? 1 : 0;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getStatus(out int pStatus) {
             pStatus = 0;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus");
                 }
                 if (IPerformerRef != null) {
                     pStatus = (int)IPerformerRef.Status;
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getOutParameters(ref Guid riid, out IntPtr ppIDataObject) {
             ppIDataObject = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters");
                 }
                 object outParam = null;
@@ -519,21 +519,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.getInParameters(ref Guid riid, out IntPtr ppIDataObject) {
             ppIDataObject = IntPtr.Zero;
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters");
                 }
                 object outParam = null;
@@ -542,20 +542,20 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.setStartValues(ref Guid riid, IntPtr pIDataObject, int progress, int mode) {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
@@ -564,20 +564,20 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     IPerformerRef.SetStartValues(dataObjectWrapper as Public.Interfaces.DataAccess.DataObject.IDataObject, (int)progress, (PerformerRunMode)mode);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void IPMSPerformer.init(ref Guid riid, IntPtr pIDataObject) {
-            Exception outParameter = null;
-            bool inMethod = ComUtils.EntryExitLogging("IPMSPerformer");
+            Exception parsedException = null;
+            bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
             try {
-                if (inMethod) {
+                if (logging) {
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
@@ -586,13 +586,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     IPerformerRef.Init(dataObjectWrapper as Public.Interfaces.DataAccess.DataObject.IDataObject);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
-                outParameter = ComUtils.ParseException(exception);
+                parsedException = ComUtils.ParseException(exception);
             } finally {
-              if (inMethod) {
-                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", outParameter);
+              if (logging) {
+                ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", parsedException);
               }
             }
-            if (outParameter != null) throw outParameter;
+            if (parsedException != null) throw parsedException;
         }
         
         void ConnectToPerformerNotify() {

@@ -932,10 +932,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                Object ndotfourinnerIpmsDataobject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
+                Object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
                 if (null != IPerformerRef)
                 {
-                    IPerformerRef.SetStartValues(ndotfourinnerIpmsDataobject as IDataObject, progress, (PerformerRunMode) mode);
+                    IPerformerRef.SetStartValues(dataObject as IDataObject, progress, (PerformerRunMode) mode);
                 }
                 else
                 {
@@ -968,10 +968,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                Object ndotfourinnerIpmsDataobject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
+                Object dataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
                 if (null != IPerformerRef)
                 {
-                    IPerformerRef.Init(ndotfourinnerIpmsDataobject as IDataObject);
+                    IPerformerRef.Init(dataObject as IDataObject);
                 }
                 else
                 {

@@ -62,10 +62,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         void IPMSCancel.abortRequest()
         {
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSCancel");
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.abortRequest");
                 }
@@ -85,7 +85,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.abortRequest", exception);
                 }
@@ -99,10 +99,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             pAbortFlag = 0;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSCancel");
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getAbortFlag");
                 }
@@ -122,7 +122,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getAbortFlag", exception);
                 }
@@ -135,10 +135,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         void IPMSCancel.cancelRequest()
         {
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSCancel");
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.cancelRequest");
                 }
@@ -158,7 +158,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.cancelRequest", exception);
                 }
@@ -172,10 +172,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             pCancelFlag = 0;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSCancel");
+            bool logging = ComUtils.EntryExitLogging("IPMSCancel");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getCancelFlag");
                 }
@@ -195,7 +195,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getCancelFlag", exception);
                 }
@@ -221,10 +221,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             ppIDataAttribute = IntPtr.Zero;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
+            bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeFactory.createDataAttribute");
                 }
@@ -247,7 +247,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", exception);
                 }
@@ -274,10 +274,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             ppIDataAttributeValue = IntPtr.Zero;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
+            bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue");
                 }
@@ -300,7 +300,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", exception);
                 }
@@ -326,10 +326,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             ppIDataObject = IntPtr.Zero;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
+            bool logging = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataObjectFactory.createDataObject");
                 }
@@ -352,7 +352,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataObjectFactory.createDataObject", exception);
                 }
@@ -378,10 +378,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             ppIDataDictionary = IntPtr.Zero;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDictionary");
                 }
@@ -404,7 +404,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDictionary", exception);
                 }
@@ -418,10 +418,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         {
             pbstrVersion = pbstrIssuer = pbstrModality = null;
             Exception exception = null;
-            bool loggedType = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId");
                 }
@@ -443,7 +443,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
             }
             finally
             {
-                if (loggedType)
+                if (logging)
                 {
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", exception);
                 }
@@ -474,10 +474,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.destroy()
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.destroy");
 				}
@@ -497,7 +497,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.destroy", exception);
 				}
@@ -515,10 +515,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
         void IPMSPerformer.enabledMode()
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.enabledMode");
 				}
@@ -538,7 +538,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.enabledMode", exception);
 				}
@@ -556,10 +556,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.disabledMode()
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.disabledMode");
 				}
@@ -579,7 +579,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.disabledMode", exception);
 				}
@@ -597,10 +597,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.resume()
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.resume");
 				}
@@ -620,7 +620,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.resume", exception);
 				}
@@ -638,10 +638,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.start()
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.start");
 				}
@@ -661,7 +661,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.start", exception);
 				}
@@ -679,10 +679,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.setRunMode(int mode)
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setRunMode");
 				}
@@ -702,7 +702,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setRunMode", exception);
 				}
@@ -721,10 +721,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pMode = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getRunMode");
 				}
@@ -744,7 +744,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getRunMode", exception);
 				}
@@ -763,10 +763,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pCompletion = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getCompletion");
 				}
@@ -787,7 +787,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getCompletion", exception);
 				}
@@ -806,10 +806,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pProgress = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getProgress");
 				}
@@ -829,7 +829,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getProgress", exception);
 				}
@@ -848,10 +848,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pFlag = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isHanging");
 				}
@@ -871,7 +871,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isHanging", exception);
 				}
@@ -890,10 +890,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pFlag = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isDisabled");
 				}
@@ -913,7 +913,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isDisabled", exception);
 				}
@@ -932,10 +932,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			pStatus = 0;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getStatus");
 				}
@@ -955,7 +955,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getStatus", exception);
 				}
@@ -974,10 +974,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			ppIDataObject = System.IntPtr.Zero;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getOutParameters");
 				}
@@ -1000,7 +1000,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getOutParameters", exception);
 				}
@@ -1019,10 +1019,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			ppIDataObject = System.IntPtr.Zero;
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getInParameters");
 				}
@@ -1045,7 +1045,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getInParameters", exception);
 				}
@@ -1066,10 +1066,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			int mode)
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setStartValues");
 				}
@@ -1096,7 +1096,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setStartValues", exception);
 				}
@@ -1114,10 +1114,10 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		void IPMSPerformer.init(ref System.Guid riid, System.IntPtr pIDataObject)
 		{
 			Exception exception = null;
-			bool loggedType = ComUtils.EntryExitLogging("IPMSPerformer");
+			bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
-				if (loggedType)
+				if (logging)
 				{
                     ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.init");
 				}
@@ -1142,7 +1142,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 			}
 			finally
 			{
-				if (loggedType)
+				if (logging)
 				{
 					ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.init", exception);
 				}
@@ -1342,11 +1342,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 		{
 			try
 			{
-				Type createObjLongUni = null;
-                createObjLongUni = AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Connectivity.Repository.Performer.FormatPerformer");
+				Type type = null;
+                type = AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Connectivity.Repository.Performer.FormatPerformer");
 				if (ComUtils.callContextIsExternalCOMActivation())
 				{
-					PureDotnetObject = Activator.CreateInstance(createObjLongUni);
+					PureDotnetObject = Activator.CreateInstance(type);
 				}
 			}
 			catch (Exception e)

@@ -41,11 +41,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSCancel.abortRequest()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSCancel");
+					bool logging = ComUtils.EntryExitLogging("IPMSCancel");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.abortRequest");
 					    }
@@ -65,7 +65,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.abortRequest", e);
@@ -81,11 +81,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pAbortFlag = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSCancel");
+					bool logging = ComUtils.EntryExitLogging("IPMSCancel");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getAbortFlag");
 					    }
@@ -105,7 +105,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getAbortFlag", e);
@@ -120,11 +120,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSCancel.cancelRequest()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSCancel");
+					bool logging = ComUtils.EntryExitLogging("IPMSCancel");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.cancelRequest");
 					    }
@@ -144,7 +144,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.cancelRequest", e);
@@ -160,11 +160,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pCancelFlag = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSCancel");
+					bool logging = ComUtils.EntryExitLogging("IPMSCancel");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getCancelFlag");
 					    }
@@ -184,7 +184,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSCancel.getCancelFlag", e);
@@ -207,11 +207,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataAttribute = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
+					bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeFactory.createDataAttribute");
 					    }
@@ -234,7 +234,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", e);
@@ -257,11 +257,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataAttributeValue = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
+					bool logging = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue");
 					    }
@@ -284,7 +284,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", e);
@@ -307,11 +307,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataObject = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
+					bool logging = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataObjectFactory.createDataObject");
 					    }
@@ -334,7 +334,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataObjectFactory.createDataObject", e);
@@ -357,11 +357,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataDictionary = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+					bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDictionary");
 					    }
@@ -384,7 +384,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDictionary", e);
@@ -400,11 +400,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pbstrModality = pbstrIssuer = pbstrVersion = null;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+					bool logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId");
 					    }
@@ -426,7 +426,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", e);
@@ -449,11 +449,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pWaitingForInput = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
+					bool logging = ComUtils.EntryExitLogging("IPMSInteractive");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.isWaitingForInput");
 					    }
@@ -473,7 +473,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.isWaitingForInput", e);
@@ -489,11 +489,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pInteractiveDone = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
+					bool logging = ComUtils.EntryExitLogging("IPMSInteractive");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.getInteractiveDone");
 					    }
@@ -513,7 +513,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.getInteractiveDone", e);
@@ -528,11 +528,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSInteractive.setInteractiveDone()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
+					bool logging = ComUtils.EntryExitLogging("IPMSInteractive");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.setInteractiveDone");
 					    }
@@ -552,7 +552,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.setInteractiveDone", e);
@@ -568,11 +568,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppDataObject = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
+					bool logging = ComUtils.EntryExitLogging("IPMSInteractive");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.getData");
 					    }
@@ -598,7 +598,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.getData", e);
@@ -613,12 +613,12 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSInteractive.setData(ref Guid riid1, System.IntPtr controlDataObject, ref Guid riid2, System.IntPtr valueDataObject)
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSInteractive");
+					bool logging = ComUtils.EntryExitLogging("IPMSInteractive");
 					object pureControlDataObject = null, pureValueDataObject = null;
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.setData");
 					    }
@@ -642,7 +642,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSInteractive.setData", e);
@@ -664,11 +664,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.destroy()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.destroy");
 					    }
@@ -688,7 +688,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.destroy", e);
@@ -703,11 +703,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.enabledMode()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.enabledMode");
 					    }
@@ -727,7 +727,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.enabledMode", e);
@@ -742,11 +742,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.disabledMode()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.disabledMode");
 					    }
@@ -766,7 +766,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.disabledMode", e);
@@ -781,11 +781,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.resume()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.resume");
 					    }
@@ -805,7 +805,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.resume", e);
@@ -820,11 +820,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.start()
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.start");
 					    }
@@ -844,7 +844,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.start", e);
@@ -859,11 +859,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.setRunMode(int mode)
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setRunMode");
 					    }
@@ -883,7 +883,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setRunMode", e);
@@ -899,11 +899,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pMode = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getRunMode");
 					    }
@@ -923,7 +923,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getRunMode", e);
@@ -939,11 +939,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pCompletion = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getCompletion");
 					    }
@@ -963,7 +963,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getCompletion", e);
@@ -979,11 +979,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pProgress = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getProgress");
 					    }
@@ -1003,7 +1003,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getProgress", e);
@@ -1019,11 +1019,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pFlag = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isHanging");
 					    }
@@ -1043,7 +1043,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isHanging", e);
@@ -1059,11 +1059,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pFlag = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isDisabled");
 					    }
@@ -1083,7 +1083,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.isDisabled", e);
@@ -1099,11 +1099,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 					    pStatus = 0;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getStatus");
 					    }
@@ -1123,7 +1123,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getStatus", e);
@@ -1139,11 +1139,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataObject = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getOutParameters");
 					    }
@@ -1166,7 +1166,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getOutParameters", e);
@@ -1182,11 +1182,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					{
 						ppIDataObject = IntPtr.Zero;
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getInParameters");
 					    }
@@ -1209,7 +1209,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.getInParameters", e);
@@ -1224,11 +1224,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.setStartValues(ref Guid riid, System.IntPtr pIDataObject, int progress, int mode)
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setStartValues");
 					    }
@@ -1251,7 +1251,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.setStartValues", e);
@@ -1266,11 +1266,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					void IPMSPerformer.init(ref Guid riid, System.IntPtr pIDataObject)
 					{
 					Exception e = null;
-					bool b = ComUtils.EntryExitLogging("IPMSPerformer");
+					bool logging = ComUtils.EntryExitLogging("IPMSPerformer");
 					try
 					{
 					    
-					    if (b)
+					    if (logging)
 					    {
 					        ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.init");
 					    }
@@ -1293,7 +1293,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 					}
 					finally
 					{
-					    if (b)
+					    if (logging)
 					    {
 					        
 					        ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSPerformer.init", e);

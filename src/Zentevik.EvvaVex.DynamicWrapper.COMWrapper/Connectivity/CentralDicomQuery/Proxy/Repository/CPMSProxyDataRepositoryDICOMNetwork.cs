@@ -43,11 +43,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
             ppIDataRepositoryConnection = IntPtr.Zero;
 
              System.Exception LastException = null;
-             bool _blocks_log = ComUtils.EntryExitLogging("IPMSDataRepository");
+             bool logging = ComUtils.EntryExitLogging("IPMSDataRepository");
              try
              {
 
-					if (_blocks_log)
+					if (logging)
 						ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataRepository.connectToRepository");
 
 
@@ -67,7 +67,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
              }
              finally
              {
-                 if (_blocks_log)
+                 if (logging)
                      ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataRepository.connectToRepository", LastException);
              }
              if (LastException != null) throw LastException;
@@ -77,11 +77,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
         { 
           
 			 System.Exception LastException = null;
-             bool _blocks_log = ComUtils.EntryExitLogging("IPMSDataRepository");
+             bool logging = ComUtils.EntryExitLogging("IPMSDataRepository");
              try
              {
 
-					if (_blocks_log)
+					if (logging)
 						ComUtils.LogEntry (this.GetType ().Assembly.FullName, this.GetType ().Name, "IPMSDataRepository.init");
 
 
@@ -100,7 +100,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
              }
              finally
              {
-                 if (_blocks_log)
+                 if (logging)
                      ComUtils.LogExit(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSDataRepository.init", LastException);
              }
              if (LastException != null) throw LastException;
@@ -122,11 +122,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
             ppIDataDictionary = IntPtr.Zero;
 
             System.Exception LastException = null;
-            bool _blocks_log =ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            bool logging =ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
 
-					if (_blocks_log)
+					if (logging)
 						ComUtils.LogEntry(this.GetType().Assembly.FullName, this.GetType().Name, "IPMSGetDataDictionary.getDictionary");
 					
 					object x = null;
@@ -144,7 +144,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
             }
             finally
             {
-                if (_blocks_log)
+                if (logging)
 					ComUtils.LogExit (this.GetType ().Assembly.FullName, this.GetType ().Name, "IPMSGetDataDictionary.getDictionary", LastException);
             }
             if (LastException != null) throw LastException;
@@ -156,13 +156,13 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
 					pbstrVersion = pbstrIssuer = pbstrModality = null;
 					
             System.Exception LastException;
-            bool _blocks_log;
+            bool logging;
             LastException = null;
-            _blocks_log = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
+            logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
             {
 
-					if (_blocks_log)
+					if (logging)
 						ComUtils.LogEntry (this.GetType ().Assembly.FullName, this.GetType ().Name, "IPMSGetDataDictionary.getDataDictionaryId");
 
 					if (this.IGetDataDictionaryRef != null)
@@ -182,7 +182,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.CentralDicomQu
             }
             finally
             {
-                if (_blocks_log)
+                if (logging)
 					ComUtils.LogExit(this.GetType ().Assembly.FullName, this.GetType ().Name, "IPMSGetDataDictionary.getDataDictionaryId", LastException);
             }
             if (LastException != null) throw LastException;

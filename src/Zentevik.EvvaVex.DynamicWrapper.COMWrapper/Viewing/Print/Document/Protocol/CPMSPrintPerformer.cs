@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
     
         void IPMSCancel.abortRequest()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSCancel");
 			try
 			{
@@ -61,22 +61,22 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.abortRequest", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSCancel.getAbortFlag(out int pAbortFlag)
 		{
 			pAbortFlag = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSCancel");
 			try
 			{
@@ -95,21 +95,21 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSCancel.cancelRequest()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSCancel");
 			try
 			{
@@ -128,22 +128,22 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.cancelRequest", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSCancel.getCancelFlag(out int pCancelFlag)
 		{
 			pCancelFlag = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSCancel");
 			try
 			{
@@ -162,16 +162,16 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
 
@@ -194,7 +194,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Prot
 				out IntPtr ppIDataAttribute)
 		{
 			ppIDataAttribute = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSDataAttributeFactory");
 			try
 			{
@@ -221,16 +221,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeFactory.createDataAttribute", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         #endregion
@@ -250,7 +250,7 @@ type);
 				out IntPtr ppIDataAttributeValue)
 		{
 			ppIDataAttributeValue = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSDataAttributeValueFactory");
 			try
 			{
@@ -276,16 +276,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataAttributeValueFactory.createDataAttributeValue", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         #endregion
@@ -303,7 +303,7 @@ type);
 				out IntPtr ppIDataObject)
 		{
 			ppIDataObject = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectFactory");
 			try
 			{
@@ -327,16 +327,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         #endregion
@@ -353,7 +353,7 @@ type);
 				out IntPtr ppIDataDictionary)
 		{
 			ppIDataDictionary = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
 			try
 			{
@@ -376,22 +376,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDictionary", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSGetDataDictionary.getDataDictionaryId(out string pbstrVersion, out string pbstrIssuer, out string pbstrModality)
 		{
 			pbstrVersion = pbstrIssuer = pbstrModality = null;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
 			try
 			{
@@ -412,16 +412,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSGetDataDictionary.getDataDictionaryId", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
 
@@ -436,7 +436,7 @@ type);
     
         void IPMSPerformer.destroy()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -455,21 +455,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.destroy", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.enabledMode()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -488,21 +488,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.enabledMode", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.disabledMode()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -521,21 +521,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.disabledMode", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.resume()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -554,21 +554,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.resume", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.start()
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -587,21 +587,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.start", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.setRunMode(int mode)
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -620,22 +620,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setRunMode", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getRunMode(out int pMode)
 		{
 			pMode = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -654,22 +654,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getRunMode", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getCompletion(out int pCompletion)
 		{
 			pCompletion = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -688,22 +688,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getCompletion", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getProgress(out int pProgress)
 		{
 			pProgress = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -722,22 +722,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getProgress", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.isHanging(out int pFlag)
 		{
 			pFlag = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -756,22 +756,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.isDisabled(out int pFlag)
 		{
 			pFlag = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -790,22 +790,22 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getStatus(out int pStatus)
 		{
 			pStatus = 0;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -824,16 +824,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getStatus", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getOutParameters(
@@ -841,7 +841,7 @@ type);
 				out IntPtr ppIDataObject)
 		{
 			ppIDataObject = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -862,16 +862,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getOutParameters", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.getInParameters(
@@ -879,7 +879,7 @@ type);
 				out IntPtr ppIDataObject)
 		{
 			ppIDataObject = IntPtr.Zero;
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -900,16 +900,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.getInParameters", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.setStartValues(
@@ -918,7 +918,7 @@ type);
 				int progress,
 				int mode)
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -942,21 +942,21 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.setStartValues", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         
         void IPMSPerformer.init(ref Guid riid, IntPtr pIDataObject)
 		{
-			Exception nce = null;
+			Exception exception = null;
 			bool localCALEntryExitLogging = ComUtils.EntryExitLogging("IPMSPerformer");
 			try
 			{
@@ -977,16 +977,16 @@ type);
 			}
 			catch (Exception e)
 			{
-				nce = ComUtils.ParseException(e);
+				exception = ComUtils.ParseException(e);
 			}
 			finally
 			{
 				if (localCALEntryExitLogging)
 				{
-					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", nce);
+					ComUtils.LogExit(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.init", exception);
 				}
 			}
-			if (nce != null) { throw nce; }
+			if (exception != null) { throw exception; }
 		}
         #endregion
         
