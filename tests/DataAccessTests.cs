@@ -19,6 +19,7 @@ using Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase;
 using Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ServiceToolkit.Logging;
 using Zentevik.EvvaVex.DynamicWrapper.DotNetWrapper.DataRepository;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Framework;
+using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.DataObject;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.Repository;
@@ -475,10 +476,10 @@ namespace Zentevik.EvvaVex.Com2Dotnet.Tests
         }
 
         [Theory]
-        [InlineData(0, "LogFatalError")]
-        [InlineData(1, "LogNonRecoverableError")]
-        [InlineData(2, "LogUserRecoverableError")]
-        [InlineData(3, "LogWarning")]
+        [InlineData(logErrorType.FATAL_ERROR, "LogFatalError")]
+        [InlineData(logErrorType.HARD_ERROR, "LogNonRecoverableError")]
+        [InlineData(logErrorType.RECOVERABLE_ERROR, "LogUserRecoverableError")]
+        [InlineData(logErrorType.WARNING, "LogWarning")]
         public void TheLoggingRepositoryLogsAnErrorByItsSeverity(int severity, string reached)
         {
             var component = new LogRecorder();
