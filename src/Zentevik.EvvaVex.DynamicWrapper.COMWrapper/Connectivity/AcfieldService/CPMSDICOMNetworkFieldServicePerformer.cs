@@ -248,7 +248,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttribute, riid, ref ppIDataAttribute);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataAttribute, riid, ref ppIDataAttribute);
 
           }
           catch (Exception ex)
@@ -307,7 +307,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataAttributeValue, riid, ref ppIDataAttributeValue);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataAttributeValue, riid, ref ppIDataAttributeValue);
 
           }
           catch (Exception ex)
@@ -366,7 +366,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)
@@ -425,7 +425,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef"  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataDictionary, riid, ref ppIDataDictionary);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataDictionary, riid, ref ppIDataDictionary);
 
           }
           catch (Exception ex)
@@ -1007,7 +1007,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef "  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)
@@ -1054,7 +1054,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.AcfieldService
               throw new Zentevik.EvvaVex.Public.Exceptions.FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef "  );
             }
 
-            ComUtils.returnPureAsRequestedCOMInterface((object)ppDataObject, riid, ref ppIDataObject);
+            ComUtils.returnPureAsRequestedCOMInterface(ppDataObject, riid, ref ppIDataObject);
 
           }
           catch (Exception ex)

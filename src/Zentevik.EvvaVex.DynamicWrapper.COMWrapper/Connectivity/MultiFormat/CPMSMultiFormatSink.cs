@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataAttribute);
             }
@@ -89,7 +89,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataAttributeValue);
             }
@@ -136,7 +136,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataObject);
             }
@@ -183,7 +183,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataRepositoryConnection);
             }
@@ -215,14 +215,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataRepository.init");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, (string)"unknown") as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject;
+                Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "unknown") as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject;
                 if (IDataRepositoryRef != null)
                 {
                     IDataRepositoryRef.Init(castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject);
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataRepositoryRef or IPMSDataRepositoryRef");
                 }
             }
             catch (Exception e)
@@ -268,7 +268,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataSinkRef or IPMSDataSinkRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataSinkRef or IPMSDataSinkRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataSinkConnection);
             }
@@ -300,14 +300,14 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                     ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataSink.init");
                 }
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, (string)"CPMSDataObject") as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject;
+                Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject") as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject;
                 if (IDataSinkRef != null)
                 {
                     IDataSinkRef.Init(castinstanceOfTypeZentevik_EvvaVex_Public_Interfaces_DataAccess_DataObject_IDataObject);
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IDataSinkRef or IPMSDataSinkRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataSinkRef or IPMSDataSinkRef");
                 }
             }
             catch (Exception e)
@@ -353,7 +353,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
                 ComUtils.returnPureAsRequestedCOMInterface(returnObj, riid, ref ppIDataDictionary);
             }
@@ -393,7 +393,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetDataDictionaryRef or IPMSGetDataDictionaryRef");
                 }
             }
             catch (Exception e)
@@ -438,7 +438,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.MultiFormat
                 }
                 else
                 {
-                    throw new FailException(((object)pureInnerObject).GetType().FullName + " does not support interfaces IGetVolumeLabelRef or IPMSGetVolumeLabelRef");
+                    throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IGetVolumeLabelRef or IPMSGetVolumeLabelRef");
                 }
             }
             catch (Exception e)

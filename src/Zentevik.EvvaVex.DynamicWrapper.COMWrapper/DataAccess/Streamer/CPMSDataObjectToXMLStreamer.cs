@@ -169,7 +169,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 		
 		void IPMSDataObjectOutputStreamCtl.isWritingDICOMRepresentation(out int pIsWritingDICOMRepresentation)
 		{
-			pIsWritingDICOMRepresentation = (int)0;
+			pIsWritingDICOMRepresentation = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectOutputStreamCtl");
@@ -199,7 +199,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 		
 		void IPMSDataObjectOutputStreamCtl.isWritingAttributeNames(out int pIsWritingAttributeNames)
 		{
-			pIsWritingAttributeNames = (int)0;
+			pIsWritingAttributeNames = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectOutputStreamCtl");
@@ -229,7 +229,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 		
 		void IPMSDataObjectOutputStreamCtl.isUsingHexForBulk(out int pIsUsingHex)
 		{
-			pIsUsingHex = (int)0;
+			pIsUsingHex = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectOutputStreamCtl");
@@ -422,7 +422,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 		
 		void IPMSDataObjectOutputStreamSettings.isWritingDORLELIORepresentation(out int pIsWritingDORLELIORepresentation)
 		{
-			pIsWritingDORLELIORepresentation = (int)0;
+			pIsWritingDORLELIORepresentation = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectOutputStreamSettings");
@@ -482,7 +482,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 		
 		void IPMSDataObjectOutputStreamSettings.isWritingTagNumber(out int pIsWritingTagNumber)
 		{
-			pIsWritingTagNumber = (int)0;
+			pIsWritingTagNumber = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSDataObjectOutputStreamSettings");
@@ -605,7 +605,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.DataAccess.Streamer
 
 		void IPMSStreamSettings.isStreamingIPMSBulkData(out int pIsStreamingIPMSBulkData)
 		{
-			pIsStreamingIPMSBulkData = (int)0;
+			pIsStreamingIPMSBulkData = 0;
 
 			Exception dorlelioException = null;
 			bool entryExitLogging = ComUtils.EntryExitLogging("IPMSStreamSettings");

@@ -169,7 +169,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
         }
         void Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.DataAccess.InformationModels.IPMSGetDataDictionary.getDataDictionaryId(out System.String pbstrVersion, out System.String pbstrIssuer, out System.String pbstrModality)
         {
-            pbstrVersion = pbstrIssuer = (string)null; pbstrModality = (string)null; System.Exception unwrappedCOMException = null;
+            pbstrVersion = pbstrIssuer = null; pbstrModality = null; System.Exception unwrappedCOMException = null;
 
             System.Boolean logging = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
             try
@@ -625,7 +625,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
         }
         void IPMSJobQueue.getJobQueueName(out System.String pName)
         {
-            pName = (string)null;
+            pName = null;
             System.Exception unwrappedCOMException = null;
             System.Boolean logging = ComUtils.EntryExitLogging("IPMSJobQueue");
             try
@@ -655,7 +655,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Job.Queue
         }
         void IPMSJobQueue.getID(out System.String pId)
         {
-            pId = (string)null;
+            pId = null;
             System.Exception unwrappedCOMException = null;
             System.Boolean logging = ComUtils.EntryExitLogging("IPMSJobQueue");
             try

@@ -72,7 +72,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
 					result = IDataAttributeFactoryRef.CreateDataAttribute((UInt32)Tag, 
 						dorlelioRepresentation, 
 						dicomRepresentation, 
-						(System.String)type);
+						type);
 				}
 				else
 				{
@@ -125,7 +125,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
 				{
 					result = IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, 
 						(UInt32)Tag, 
-						(System.String)type);
+						type);
 				}
 				else
 				{
@@ -174,7 +174,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ConfigDataBase
 				if (bGenerateLog) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSDataObjectFactory.createDataObject");
 				object result = null; if (IDataObjectFactoryRef != null)
 				{
-					result = IDataObjectFactoryRef.CreateDataObject((System.String)type);
+					result = IDataObjectFactoryRef.CreateDataObject(type);
 				}
 				else
 				{

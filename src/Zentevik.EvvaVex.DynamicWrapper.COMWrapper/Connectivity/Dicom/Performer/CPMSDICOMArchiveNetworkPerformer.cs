@@ -165,7 +165,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object obj = null;
                 if (this.IDataAttributeFactoryRef != null)
                 {
-                    obj = this.IDataAttributeFactoryRef.CreateDataAttribute(((uint) Tag), dorlelioRepresentation, dicomRepresentation, ((string) type));
+                    obj = this.IDataAttributeFactoryRef.CreateDataAttribute(((uint) Tag), dorlelioRepresentation, dicomRepresentation, type);
                 }
                 else
                 {
@@ -206,7 +206,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object obj = null;
                 if (this.IDataAttributeValueFactoryRef != null)
                 {
-                    obj = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, ((uint) Tag), ((string) type));
+                    obj = this.IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, ((uint) Tag), type);
                 }
                 else
                 {
@@ -247,7 +247,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object obj = null;
                 if (this.IDataObjectFactoryRef != null)
                 {
-                    obj = this.IDataObjectFactoryRef.CreateDataObject(((string) type));
+                    obj = this.IDataObjectFactoryRef.CreateDataObject(type);
                 }
                 else
                 {

@@ -1047,7 +1047,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Dicom.Performe
                 object objpIDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
                 if (IPerformerRef != null)
                 {
-                        IPerformerRef.SetStartValues(objpIDataObject as IDataObject, (int)progress, (Public.Interfaces.Job.Performer.PerformerRunMode)mode);
+                        IPerformerRef.SetStartValues(objpIDataObject as IDataObject, progress, (Public.Interfaces.Job.Performer.PerformerRunMode)mode);
                 }
                 else
                 {

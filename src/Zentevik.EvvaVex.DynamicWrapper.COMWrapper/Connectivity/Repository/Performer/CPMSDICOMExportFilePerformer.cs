@@ -138,7 +138,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 }
                 object outParam = null;
                 if (IDataAttributeFactoryRef != null) {
-                    outParam = (IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, (int)dorlelioRepresentation, (int)dicomRepresentation, (string)type));
+                    outParam = (IDataAttributeFactoryRef.CreateDataAttribute((uint)Tag, dorlelioRepresentation, dicomRepresentation, type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeFactoryRef or IPMSDataAttributeFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttribute);
             } catch (Exception exception) {
@@ -165,7 +165,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 }
                 object outParam = null;
                 if (IDataAttributeValueFactoryRef != null) {
-                    outParam = (IDataAttributeValueFactoryRef.CreateDataAttributeValue((int)dorlelioRepresentation, (uint)Tag, (string)type));
+                    outParam = (IDataAttributeValueFactoryRef.CreateDataAttributeValue(dorlelioRepresentation, (uint)Tag, type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataAttributeValueFactoryRef or IPMSDataAttributeValueFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataAttributeValue);
             } catch (Exception exception) {
@@ -192,7 +192,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 }
                 object outParam = null;
                 if (IDataObjectFactoryRef != null) {
-                    outParam = (IDataObjectFactoryRef.CreateDataObject((string)type));
+                    outParam = (IDataObjectFactoryRef.CreateDataObject(type));
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IDataObjectFactoryRef or IPMSDataObjectFactoryRef");
                 ComUtils.returnPureAsRequestedCOMInterface(outParam, riid, ref ppIDataObject);
             } catch (Exception exception) {
@@ -561,7 +561,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
                 object dataObjectWrapper = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject, "CPMSDataObject");
                 if (IPerformerRef != null) {
-                    IPerformerRef.SetStartValues(dataObjectWrapper as Public.Interfaces.DataAccess.DataObject.IDataObject, (int)progress, (PerformerRunMode)mode);
+                    IPerformerRef.SetStartValues(dataObjectWrapper as Public.Interfaces.DataAccess.DataObject.IDataObject, progress, (PerformerRunMode)mode);
                 } else throw new FailException(pureInnerObject.GetType().FullName + " does not support interfaces IPerformerRef ");
             } catch (Exception exception) {
                 parsedException = ComUtils.ParseException(exception);

@@ -938,7 +938,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 				if (logging) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name,
 					"IPMSPerformer.setStartValues");
 				ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-				Object aDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor((IntPtr)pIDataObject,
+				Object aDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject,
 					                                                                                      "CPMSDataObject");
 				if (IPerformerRef != null)
 				{
@@ -978,7 +978,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 				if (logging) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name,
 					"IPMSPerformer.init");
 				ComUtils.CheckGUIDAndThrowException(riid, ComUtils.IPMSDataObjectGuid);
-				Object aDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor((IntPtr)pIDataObject,
+				Object aDataObject = PureDotnetWrapperFactory.GetPureDotnetWrapperFor(pIDataObject,
 					                                                                                      "CPMSDataObject");
 				if (IPerformerRef != null)
 				{

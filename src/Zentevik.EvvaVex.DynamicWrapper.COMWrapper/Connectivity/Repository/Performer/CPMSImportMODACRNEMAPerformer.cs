@@ -100,7 +100,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 
                 if (ICancelRef != null)
                 {
-                    pAbortFlag = (int /*System.Int32*/)(ICancelRef.AbortFlag ? 1 : 0);
+                    pAbortFlag = ICancelRef.AbortFlag ? 1 : 0;
                 }
                 else
                 {
@@ -181,7 +181,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 
                 if (ICancelRef != null)
                 {
-                    pCancelFlag = (int /*System.Int32*/)(ICancelRef.CancelFlag ? 1 : 0);
+                    pCancelFlag = ICancelRef.CancelFlag ? 1 : 0;
                 }
                 else
                 {
@@ -898,7 +898,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 
                 if (IPerformerRef != null)
                 {
-                    pFlag = (int /*System.Int32*/)(IPerformerRef.IsHanging ? 1 : 0);
+                    pFlag = IPerformerRef.IsHanging ? 1 : 0;
                 }
                 else
                 {
@@ -939,7 +939,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
 
                 if (IPerformerRef != null)
                 {
-                    pFlag = (int /*System.Int32*/)(IPerformerRef.IsDisabled ? 1 : 0);
+                    pFlag = IPerformerRef.IsDisabled ? 1 : 0;
                 }
                 else
                 {
@@ -1118,7 +1118,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
                 if (IPerformerRef != null)
                 {
                     IPerformerRef.SetStartValues(iDORLELIODataObjectWrapper as Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject.IDataObject,
-                                  (int)progress,
+                                  progress,
                                   (Zentevik.EvvaVex.Public.Interfaces.Job.Performer.PerformerRunMode)mode);
                 }
                 else

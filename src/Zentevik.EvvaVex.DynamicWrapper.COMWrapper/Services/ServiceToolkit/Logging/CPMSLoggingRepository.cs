@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ServiceToolkit.Log
 			{
 				if( null != ILoggingRef )
 				{
-					((ILogging) ILoggingRef ).LogStatistics( originator, eventId, threadName, description );
+					ILoggingRef.LogStatistics( originator, eventId, threadName, description );
 				}
 				else
 				{
@@ -72,11 +72,11 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Services.ServiceToolkit.Log
 					switch ( result )
 					{
 						case Zentevik.EvvaVex.Private.Base.Com2Dotnet.Ipms.TestResult.SUCCESS :
-						((ILogging) ILoggingRef).LogTestSuccess(originator, eventId, threadName, description);
+						ILoggingRef.LogTestSuccess(originator, eventId, threadName, description);
 						break;
 
 						default :
-						((ILogging) ILoggingRef).LogTestError(originator, eventId, threadName, description );
+						ILoggingRef.LogTestError(originator, eventId, threadName, description );
 						break;
 					}
 				}

@@ -694,7 +694,7 @@ ComUtils.CheckGUIDAndThrowException(riid2, ComUtils.IPMSDataObjectGuid);
 				
 			if (IInteractiveRef != null ) 
 			{
-				((Zentevik.EvvaVex.Public.Interfaces.Job.IInteractive)IInteractiveRef).SetData(controlDataObject_as_object as IDataObject, valueDataObject_as_object as IDataObject); 
+				IInteractiveRef.SetData(controlDataObject_as_object as IDataObject, valueDataObject_as_object as IDataObject); 
 			}
 			else 
 			{

@@ -76,7 +76,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Repo
             try {
                 if (logEnabled) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getAbortFlag");
 
-                if (ICancelRef != null) pAbortFlag = (ICancelRef.AbortFlag == true) ? (int)1 : 0;
+                if (ICancelRef != null) pAbortFlag = (ICancelRef.AbortFlag == true) ? 1 : 0;
                 else
                     throw new FailException(this.PureInnerObject.GetType().FullName + " does not support interfaces " + "ICancelRef " );   
             }
@@ -109,7 +109,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Repo
             try {
                 if (logEnabled) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSCancel.getCancelFlag");
 
-                if (ICancelRef != null) pCancelFlag = (ICancelRef.CancelFlag == true) ? (int)1 : 0;
+                if (ICancelRef != null) pCancelFlag = (ICancelRef.CancelFlag == true) ? 1 : 0;
                 else
                     throw new FailException(this.PureInnerObject.GetType().FullName + " does not support interfaces " + "ICancelRef " );   
             }
@@ -398,7 +398,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Repo
             try {
                 if (logEnabled) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isHanging");
 
-                if (IPerformerRef != null) pFlag = (IPerformerRef.IsHanging == true) ? (int)1 : 0;
+                if (IPerformerRef != null) pFlag = (IPerformerRef.IsHanging == true) ? 1 : 0;
                 else
                     throw new FailException(this.PureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef " );   
             }
@@ -415,7 +415,7 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Viewing.Print.Document.Repo
             try {
                 if (logEnabled) ComUtils.LogEntry(GetType().Assembly.FullName, GetType().Name, "IPMSPerformer.isDisabled");
 
-                if (IPerformerRef != null) pFlag = (IPerformerRef.IsDisabled == true) ? (int)1 : 0;
+                if (IPerformerRef != null) pFlag = (IPerformerRef.IsDisabled == true) ? 1 : 0;
                 else
                     throw new FailException(this.PureInnerObject.GetType().FullName + " does not support interfaces " + "IPerformerRef " );   
             }
