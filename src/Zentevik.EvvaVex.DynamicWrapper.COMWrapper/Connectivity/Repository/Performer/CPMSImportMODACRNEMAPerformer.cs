@@ -462,12 +462,9 @@ namespace Zentevik.EvvaVex.DynamicWrapper.COMWrapper.Connectivity.Repository.Per
               out string /*System.String*/ pbstrIssuer,
               out string /*System.String*/ pbstrModality)
         {
-            string dummyBstrVersion = (string /*System.String*/)default(string/* */);
-            pbstrVersion = dummyBstrVersion;
-            string dummyBstrIssuer = (string /*System.String*/)default(string/* */);
-            pbstrIssuer = dummyBstrIssuer;
-            string dummyBstrModality = (string /*System.String*/)default(string/* */);
-            pbstrModality = dummyBstrModality;
+            pbstrVersion = null;
+            pbstrIssuer = null;
+            pbstrModality = null;
             Exception compException = null;
             bool EntryExitLoggingIsEnabled = ComUtils.EntryExitLogging("IPMSGetDataDictionary");
 
