@@ -397,7 +397,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 		} 
 
 		/// <summary>
-		/// Construct a new instance (IPMSDP-14060).
+		/// Construct a new instance.
 		/// </summary>
         public CPMSDbModalityDataRepositoryDB() : base() {
             try {
